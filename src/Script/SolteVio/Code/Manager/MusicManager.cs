@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class MusicManager : MonoBehaviour {
+    public static MusicManager Instance;
+
+    AudioSource cellSource;
+    AudioSource btnSource;
+    AudioSource bgmSourcel;
+
+    private bool isPlaySound = true;
+    public bool IsPlaySound
+    {
+        get
+        {
+            return isPlaySound;
+        }
+        set
+        {
+            isPlaySound = value;
+            if(!isPlaySound)
+            {
+                cellSource.Stop();
+                btnSource.Stop();
+                bgmSourcel.Stop();
+            }
+            else
+            {
+                PlayMusic(SoundType.SoundType_bgm);
+            }
+        }
+    }
+    // Use this for initialization
+    void Awake()
+    {
+        Instance = this;
+        cellSource = gameObject.AddComponent<AudioSource>();
+        btnSource = gameObject.AddComponent<AudioSource>();
+        bgmSourcel = gameObject.AddComponent<AudioSource>();
+        bgmSourcel.loop = true;
+    }
+    public void PlayMusic(SoundType type)
+    {
+        if (!isPlaySound)
+            return;
+
+        switch (type)
+        {
+            case SoundType.SoundType_cell:
+                AudioClip ac = Resources.Load<AudioClip>("sound/click");
+                cellSource.clip = ac;
+                cellSource.Play();
+                break;
+            case SoundType.SoundType_btn:
+                break; 
+            case SoundType.SoundType_refresh:
+                break;
+
+            case SoundType.SoundType_bgm:
+                if(!bgmSourcel.isPlaying)
+                {
+                    AudioClip bc = Resources.Load<AudioClip>("sound/bgm_1");
+                    bgmSourcel.clip = bc;
+                    bgmSourcel.Play();
+                }
+                break;
+        }
+    }
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
