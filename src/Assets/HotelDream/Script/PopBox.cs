@@ -176,7 +176,7 @@ public class PopBox : MonoBehaviour ,IUIManager
         }
     }
 
-    public void Show(PopBoxInfo info , int v)
+    public void Show(PopBoxInfo info , int v = 0)
     {
         if (info.title == string.Empty)
         {

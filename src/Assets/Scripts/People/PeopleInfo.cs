@@ -1,4 +1,3 @@
-using Game;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
@@ -6,6 +5,7 @@ using System;
 
 public class PeopleInfo : CellDataInfo
 {
+    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     private float growthFactor = 0;
     public int Loyal { get; set; } //忠诚度
 

@@ -1,4 +1,3 @@
-using Game;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -6,6 +5,7 @@ using UnityEngine.UI;
 
 public class SetUI : MonoBehaviour,IUIManager
 {
+    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     private Text titleText;
     private Text desText;
     [SerializeField]

@@ -2,10 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Game;
-using LitJson;
 public class RoomUI : MonoBehaviour,IUIManager
 {
+    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     Text roomNumText;
     int curType = 0;
     RoomInfo curRoomInfo;

@@ -4,10 +4,9 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
-using Game;
-using LitJson;
 public class SaveFileUI : MonoBehaviour,IUIManager
 {
+    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     FileInfo curFileInfo;
     SaveType savetype;
     ScroViewList scroViewList;
