@@ -265,7 +265,7 @@ public class HostSession
             {
                 sb.Append(path).AppendLine(((Button)c).interactable ? " [button]" : " [button, disabled]");
             }
-            else if (text != null && text.text.Length > 0)
+            else if (text != null && !string.IsNullOrEmpty(text.text))
             {
                 sb.Append(path).Append(": ").AppendLine(text.text.Replace("\n", " | "));
             }
