@@ -39,6 +39,8 @@ public class ChengJiuManager
     public void DailySettlement(int day) { }
     public string GetKeyStr() { return default; }
     public void InitInfo() { }
+    public void Open() { }
+    public int GetChengJiuList(List<CellDataInfo> list) { return 0; }
     public bool IsCanPlayADs(bool showTips) { return default; }
     public bool IsRemoveAds() { return default; }
     public void Save() { }

@@ -1,0 +1,224 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class GameDataManagerTests
+{
+    static GameDataManager G { get { return Game.GameDataManager; } }
+
+    static void NewGame(Play p)
+    {
+        p.Run("click MainUI Begin", "type Game/inputUI/plane/inputNode/InputField 测试",
+            "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
+    }
+
+    // 运行到指定的天数: 关掉弹框, 支付月底结算, 每5天录用猎头送来的人
+    static void PlayTo(Play p, int day)
+    {
+        while (G.Day < day)
+        {
+            Assert.DoesNotContain("[exception]", p.Run("frames 10"));
+            if (Game.Instance.PayOffbox.IsShowIng())
+            {
+                p.Run("click Game/payoffbox/plane/btnlist/1 BtnClickEvent 1", "click Game/monthSettleUI BackClick");
+            }
+            while (Game.Instance.PopBox.IsShowIng())
+            {
+                p.Run("click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/popBox/closebtn Hide", "click Game/peopleListUI BackClick");
+            }
+            List<CellDataInfo> list;
+            G.GetZhaoPingList(out list);
+            if (G.Day % 5 == 0 && 0 < list.Count)
+            {
+                p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI OneZhaoPing",
+                    "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick");
+            }
+            if (Game.TurnBased.IsPause)
+            {
+                p.Run("click Game/funcUI/ui/content/run RunClick");
+            }
+        }
+    }
+
+    [Fact]
+    public void NewGameLetsDaysPassWithRoomIncomeReportsAndCharts()
+    {
+        using (Play p = new Play())
+        {
+            NewGame(p);
+            Assert.Equal(1, G.Day);
+            Assert.Equal(20, G.GetTotalRoomCount());
+            Assert.False(G.GetIsCanCheckIn());
+            p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI ZhaoPinFunClick 2",
+                "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick",
+                "click Game/funcUI/ui/content/run RunClick");
+            PlayTo(p, 45);
+
+            Assert.True(G.GetIsCanCheckIn());
+            Assert.True(0 < G.GetRoomInfo(RoomType.RoomType_biaozhunjian).MonthIncome);
+            List<string> report = G.GetReportStr();
+            Assert.Contains(string.Format(LgManager.GetLgById(7), 1, 1, 1, 1), report);
+            Assert.Contains(string.Format(LgManager.GetLgById(75), LgManager.GetZhaoPingStr(ZhaoPingType.ZhaoPingType_lietou)), report);
+            for (int d = 1; d <= G.Day; d++)
+            {
+                TimeInfo t = GlobaleData.GetTimeInfo(d);
+                string date = string.Format(LgManager.GetLgById(7), t.year, t.month, t.day, t.totalDay);
+                Assert.True(report.FindAll(s => s == date).Count <= 1);
+            }
+            List<CellDataInfo> charts;
+            G.GetLineChatList(out charts);
+            Assert.Equal(4, charts.Count);
+            LineChatinfo money = (LineChatinfo)charts[0];
+            Assert.Equal(30, money.count);
+            Assert.Equal(G.Day - 1, (int)money.vec[29].x);
+            Assert.Equal(G.Day - 30, (int)money.vec[0].x);
+            Assert.Contains(((LineChatinfo)charts[3]).vec, v => 0 < v.y);
+        }
+    }
+
+    [Fact]
+    public void SaveToSlotChangeAndLoadBack()
+    {
+        using (Play p = new Play())
+        {
+            NewGame(p);
+            p.Run("click Game/funcUI/ui/content/run RunClick");
+            PlayTo(p, 12);
+            p.Run("click Game/funcUI SaveFileClick");
+            string screen = p.Run("click \"Game/savefileUI/Scroll View/content/1\" ClickEvent 0");
+            Assert.Contains("Scroll View/content/1/text1: <size=30>测试" + LgManager.GetLgById(20), screen);
+            int day = G.Day;
+            long money = G.HotelMoney;
+            int staff = G.GetTotalPeoPleCount();
+            int reports = G.GetReportStr().Count;
+            p.Run("click Game/savefileUI BackClick");
+
+            G.EditHotleName("改名");
+            G.AddMoney(12345);
+            G.GetRoomInfo(RoomType.RoomType_dachuangfang).UnLockRoom();
+            PlayTo(p, day + 5);
+            Assert.NotEqual(day, G.Day);
+
+            p.Run("click Game/funcUI/ui/content/run RunClick", "click Game/funcUI FetchFileClick",
+                "click \"Game/savefileUI/Scroll View/content/1\" ClickEvent 0", "click Game/popBox/plane/btnlist/0 BtnClickEvent 0");
+            Assert.Equal(day, G.Day);
+            Assert.Equal(money, G.HotelMoney);
+            Assert.Equal("测试", G.HotleName);
+            Assert.Equal(staff, G.GetTotalPeoPleCount());
+            Assert.Equal(reports, G.GetReportStr().Count);
+            Assert.False(G.GetRoomInfo(RoomType.RoomType_dachuangfang).IsOpen);
+            Assert.Equal(20, G.GetTotalRoomCount());
+            PlayTo(p, day + 3);
+
+            FileInfo empty = new FileInfo();
+            empty.Index = 2;
+            G.OpenFileHeader(empty);
+            Assert.True(empty.IsNull);
+            G.DeleteFile(1);
+            FileInfo deleted = new FileInfo();
+            deleted.Index = 1;
+            G.OpenFileHeader(deleted);
+            Assert.True(deleted.IsNull);
+        }
+    }
+
+    [Fact]
+    public void UnlockedSlotsOutliveTheGame()
+    {
+        using (Play p = new Play())
+        {
+            Assert.Equal(3, G.GetFileCount());
+            NewGame(p);
+            p.Run("click Game/funcUI SaveFileClick", "click \"Game/savefileUI/Scroll View/content/3\" ClickEvent 2",
+                "click Game/popBox/plane/btnlist/0 BtnClickEvent 0");
+            Assert.Equal(4, G.GetFileCount());
+            for (int i = 0; i < 30; i++)
+            {
+                G.AddFileCount();
+            }
+            Assert.Equal(GlobaleData.MaxFileCount, G.GetFileCount());
+            Engine.Reset();
+            p.Session.Start();
+            Assert.Equal(GlobaleData.MaxFileCount, G.GetFileCount());
+        }
+    }
+
+    [Fact]
+    public void DeductMoneyRefusesWhatTheHotelLacksAndDeductMoney2TakesWhatThereIs()
+    {
+        using (Play p = new Play())
+        {
+            NewGame(p);
+            long money = G.HotelMoney;
+            Assert.False(G.DeductMoney(money + 1));
+            Assert.Equal(money, G.HotelMoney);
+            Assert.True(G.DeductMoney(money - 100));
+            Assert.Equal(100, G.HotelMoney);
+            Assert.Equal(40, G.DeductMoney2(40));
+            Assert.Equal(60, G.DeductMoney2(500));
+            Assert.Equal(0, G.HotelMoney);
+        }
+    }
+
+    [Fact]
+    public void MonthPayOffTotalsRoomsDepartmentsAndWagesThenTheMonthStartsAfresh()
+    {
+        using (Play p = new Play())
+        {
+            NewGame(p);
+            p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI ZhaoPinFunClick 2",
+                "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick",
+                "click Game/funcUI/ui/content/run RunClick");
+            PlayTo(p, 30);
+            while (!Game.Instance.PayOffbox.IsShowIng())
+            {
+                p.Run("frames 1");
+            }
+            long pay = 0;
+            long income = 0;
+            long wages = 0;
+            for (RoomType type = RoomType.RoomType_zero; type <= RoomType.RoomType_zongtongfang; type++)
+            {
+                pay += G.GetRoomInfo(type).MonthPay;
+                income += G.GetRoomInfo(type).MonthIncome;
+            }
+            for (DepType type = DepType.DepType_xingzheng; type <= DepType.DepType_baoan; type++)
+            {
+                pay += G.GetDepartInfo(type).MonthPay;
+                income += G.GetDepartInfo(type).MonthIncome;
+                wages += G.GetDepartInfo(type).GetMonthTotalWages();
+            }
+            Assert.True(0 < pay && 0 < income && 0 < wages);
+            Assert.Equal(wages, G.GetDepWages());
+            string screen = p.Session.Screen();
+            Assert.Contains("payoffbox/plane/list/0/value: " + LgManager.GetMoneyStr(income), screen);
+            Assert.Contains("payoffbox/plane/list/7/value: " + LgManager.GetMoneyStr(pay + wages), screen);
+
+            long money = G.HotelMoney;
+            p.Run("click Game/payoffbox/plane/btnlist/1 BtnClickEvent 1");
+            Assert.Equal(money - pay - wages, G.HotelMoney);
+            PlayTo(p, 31);
+            long roomPay = -1;
+            long roomIncome = -1;
+            G.GetRoomPayOff(ref roomPay, ref roomIncome);
+            Assert.Equal(0, roomPay + roomIncome);
+        }
+    }
+
+    [Fact]
+    public void ADayIsDatedOnceAndOnlyWhenSomethingIsReported()
+    {
+        using (Play p = new Play())
+        {
+            NewGame(p);
+            int count = G.GetReportStr().Count;
+            G.AddTimeReport();
+            Assert.Equal(count, G.GetReportStr().Count);
+            G.AddReport("一");
+            G.AddTimeReport();
+            G.AddReport("二");
+            List<string> report = G.GetReportStr();
+            Assert.Equal(new string[] { string.Format(LgManager.GetLgById(7), 1, 1, 1, 1), "一", "二" }, report.GetRange(count, 3));
+        }
+    }
+}
