@@ -6,26 +6,11 @@ public class GameDataManagerTests
 {
     static GameDataManager G { get { return Game.GameDataManager; } }
 
-    static void NewGame(Play p)
-    {
-        p.Run("click MainUI Begin", "type Game/inputUI/plane/inputNode/InputField 测试",
-            "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
-    }
-
-    // 运行到指定的天数: 关掉弹框, 支付月底结算, 每5天录用猎头送来的人
+    // 每5天录用猎头送来的人
     static void PlayTo(Play p, int day)
     {
-        while (G.Day < day)
+        p.PlayTo(day, delegate ()
         {
-            Assert.DoesNotContain("[exception]", p.Run("frames 10"));
-            if (Game.Instance.PayOffbox.IsShowIng())
-            {
-                p.Run("click Game/payoffbox/plane/btnlist/1 BtnClickEvent 1", "click Game/monthSettleUI BackClick");
-            }
-            while (Game.Instance.PopBox.IsShowIng())
-            {
-                p.Run("click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/popBox/closebtn Hide", "click Game/peopleListUI BackClick");
-            }
             List<CellDataInfo> list;
             G.GetZhaoPingList(out list);
             if (G.Day % 5 == 0 && 0 < list.Count)
@@ -33,11 +18,7 @@ public class GameDataManagerTests
                 p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI OneZhaoPing",
                     "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick");
             }
-            if (Game.TurnBased.IsPause)
-            {
-                p.Run("click Game/funcUI/ui/content/run RunClick");
-            }
-        }
+        });
     }
 
     [Fact]
@@ -45,7 +26,7 @@ public class GameDataManagerTests
     {
         using (Play p = new Play())
         {
-            NewGame(p);
+            p.NewGame();
             Assert.Equal(1, G.Day);
             Assert.Equal(20, G.GetTotalRoomCount());
             Assert.False(G.GetIsCanCheckIn());
@@ -81,7 +62,7 @@ public class GameDataManagerTests
     {
         using (Play p = new Play())
         {
-            NewGame(p);
+            p.NewGame();
             p.Run("click Game/funcUI/ui/content/run RunClick");
             PlayTo(p, 12);
             p.Run("click Game/funcUI SaveFileClick");
@@ -128,7 +109,7 @@ public class GameDataManagerTests
         using (Play p = new Play())
         {
             Assert.Equal(3, G.GetFileCount());
-            NewGame(p);
+            p.NewGame();
             p.Run("click Game/funcUI SaveFileClick", "click \"Game/savefileUI/Scroll View/content/3\" ClickEvent 2",
                 "click Game/popBox/plane/btnlist/0 BtnClickEvent 0");
             Assert.Equal(4, G.GetFileCount());
@@ -148,7 +129,7 @@ public class GameDataManagerTests
     {
         using (Play p = new Play())
         {
-            NewGame(p);
+            p.NewGame();
             long money = G.HotelMoney;
             Assert.False(G.DeductMoney(money + 1));
             Assert.Equal(money, G.HotelMoney);
@@ -165,13 +146,14 @@ public class GameDataManagerTests
     {
         using (Play p = new Play())
         {
-            NewGame(p);
+            p.NewGame();
             p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI ZhaoPinFunClick 2",
                 "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick",
                 "click Game/funcUI/ui/content/run RunClick");
             PlayTo(p, 30);
-            while (!Game.Instance.PayOffbox.IsShowIng())
+            for (int i = 0; !Game.Instance.PayOffbox.IsShowIng(); i++)
             {
+                Assert.True(i < 100);
                 p.Run("frames 1");
             }
             long pay = 0;
@@ -210,7 +192,7 @@ public class GameDataManagerTests
     {
         using (Play p = new Play())
         {
-            NewGame(p);
+            p.NewGame();
             int count = G.GetReportStr().Count;
             G.AddTimeReport();
             Assert.Equal(count, G.GetReportStr().Count);

@@ -21,15 +21,64 @@ public class Play : IDisposable
         Session.Start();
     }
 
-    // runs the lines and returns the screen after the last
+    // runs the lines and returns the screen after the last; a script exception fails the test
     public string Run(params string[] lines)
     {
         string screen = string.Empty;
         foreach (string line in lines)
         {
             screen = Session.Run(line);
+            Assert.DoesNotContain("[exception]", screen);
         }
         return screen;
+    }
+
+    public string NewGame(string name = "测试")
+    {
+        return Run("click MainUI Begin", "type Game/inputUI/plane/inputNode/InputField " + name,
+            "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
+    }
+
+    // Lets days pass up to the given day: runs the days, pays each month-end and answers each pop-up with the
+    // first of its buttons that closes it (else its close button). `eachDay` may act once a day.
+    public void PlayTo(int day, Action eachDay = null)
+    {
+        int lastDay = 0;
+        for (int guard = 0; Game.GameDataManager.Day < day; guard++)
+        {
+            Assert.True(guard < day * 20, "the days stopped at " + Game.GameDataManager.Day + "\n" + Session.Screen());
+            Run("frames 10");
+            if (Game.Instance.PayOffbox.IsShowIng())
+            {
+                Run("click Game/payoffbox/plane/btnlist/1 BtnClickEvent 1");
+                Assert.False(Game.Instance.PayOffbox.IsShowIng(), "the month-end could not be paid\n" + Session.Screen());
+            }
+            AnswerPopBox();
+            if (eachDay != null && lastDay != Game.GameDataManager.Day)
+            {
+                lastDay = Game.GameDataManager.Day;
+                eachDay();
+                AnswerPopBox();
+            }
+            if (Game.TurnBased.IsPause)
+            {
+                Run("click Game/funcUI/ui/content/run RunClick");
+            }
+        }
+    }
+
+    public void AnswerPopBox()
+    {
+        for (int i = 0; Game.Instance.PopBox.IsShowIng(); i++)
+        {
+            Assert.True(i < 20, "a pop-up stays\n" + Session.Screen());
+            string button = i % 4 < 3 ? "plane/btnlist/" + (i % 4) : "closebtn";
+            if (Session.Resolve("Game/popBox/" + button).activeInHierarchy)
+            {
+                Run("click Game/popBox/" + button + (i % 4 < 3 ? " BtnClickEvent " + (i % 4) : " Hide"));
+            }
+            Run("click Game/peopleListUI BackClick");
+        }
     }
 
     public void Dispose()

@@ -578,6 +578,7 @@ public class GameEventManager : IGameManager
         string str = string.Empty;
         foreach (GameEvent ge in gameEventList)
         {
+            if (ge.IsDone) continue;
             string eveStr = ge.Save();
             str = string.Format("{0}\n{1}", str, eveStr);
         }
