@@ -17,6 +17,7 @@ public class MusicManager : MonoBehaviour {
         set
         {
             isPlaySound = value;
+            GameData.SetSoundState(isPlaySound ? 1 : 0);
             if(!isPlaySound)
             {
                 cellSource.Stop();
@@ -67,7 +68,8 @@ public class MusicManager : MonoBehaviour {
     }
 	// Use this for initialization
 	void Start () {
-		
+		//按上次保存的声音开关播放背景音乐
+		IsPlaySound = GameData.GetSoundState() == 1;
 	}
 	
 	// Update is called once per frame
