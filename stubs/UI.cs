@@ -129,7 +129,20 @@ namespace UnityEngine.UI
             set { contentRect = value; }
         }
 
-        public Vector2 normalizedPosition { get; set; }
+        // (0, 1) is the top of the content, (0, 0) its bottom
+        public Vector2 normalizedPosition
+        {
+            get
+            {
+                float range = content.rect.height - ((RectTransform)transform).rect.height;
+                return new Vector2(0, range <= 0 ? 1 : 1 - content.anchoredPosition.y / range);
+            }
+            set
+            {
+                float range = Mathf.Max(0, content.rect.height - ((RectTransform)transform).rect.height);
+                content.anchoredPosition = new Vector2(content.anchoredPosition.x, (1 - value.y) * range);
+            }
+        }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
     }
 

@@ -95,7 +95,7 @@ public class ChengJiuTests
             string key = CJ.GetKeyStr();
             Assert.Matches("^[0-9]{10}$", key);
             Assert.Contains("Game/removeadsui/plane/key: " + key, p.Run("frames 1"));
-            p.Run("type Game/removeadsui/plane/inputNode/InputField " + key, "click Game/removeadsui/plane/btnlist/0 BtnClickEvent 0");
+            p.Run("type Game/removeadsui/plane/inputNode/InputField " + key, "click RemoveadsUI BtnClickEvent 0");
             Assert.False(CJ.IsRemoveAds());
 
             p.Session.Start();

@@ -12,25 +12,13 @@ public class JobsExtrasTests
     const string Car = "Game/zichanUI/listContent/car/Panel/zichancellPrefab(Clone)#";
     const string Beach = "Game/zichanUI/listContent/shatan/Panel/zichancellPrefab(Clone)#";
 
-    // p.Run, and a line the host could not carry out ("! no such object", "! not shown") fails too
-    static string Run(Play p, params string[] lines)
-    {
-        string screen = string.Empty;
-        foreach (string line in lines)
-        {
-            screen = p.Run(line);
-            Assert.DoesNotContain("\n! ", screen);
-        }
-        return screen;
-    }
-
     // 资产按钮(zichanbtn)二星级才出现: 新游戏升到二星级, 加钱, 打开资产界面
     static string OpenAssets(Play p, long addMoney)
     {
         p.NewGame();
         G.HotelUpLvl();
         G.AddMoney(addMoney);
-        return Run(p, "click Game/funcUI/down/fun5 ClickFunc 5");
+        return p.Run("click Game/funcUI/down/fun5 ClickFunc 5");
     }
 
     [Fact]
@@ -40,17 +28,17 @@ public class JobsExtrasTests
         {
             p.NewGame("设置");
             G.AddMoney(12345);
-            string screen = Run(p, "click Game/funcUI/down/fun4 ClickFunc 4");
+            string screen = p.Run("click Game/funcUI/down/fun4 ClickFunc 4");
             Assert.Contains("Game/setUI/versionText: 版本 V5.2", screen);
-            Run(p, "click Game/setUI/versionText VersionCLick");
+            p.Run("click Game/setUI/versionText VersionCLick");
             Assert.Contains("[url] https://www.taptap.com/app/TAPTAP_APP_ID", p.Session.Printed);
-            screen = Run(p, "click Game/setUI/backmain BackMainClick");
+            screen = p.Run("click Game/setUI/backmain BackMainClick");
             Assert.Contains("Game/popBox/plane/des: 确定返回主菜单吗？游戏将自动保存。", screen);
-            screen = Run(p, Yes);
+            screen = p.Run(Yes);
             Assert.Contains("Game/mainUI [MainUI]", screen);
             Assert.DoesNotContain("Game/funcUI [FuncUI]", screen);
             Assert.DoesNotContain("Game/setUI [SetUI]", screen);
-            screen = Run(p, "click MainUI Load");
+            screen = p.Run("click MainUI Load");
             Assert.Contains("content/0/text1: <size=30>设置酒店</size> | 资金：¥1,012,345", screen);
         }
     }
@@ -62,15 +50,15 @@ public class JobsExtrasTests
         using (Play p = new Play())
         {
             p.NewGame("退出");
-            Run(p, "click Game/funcUI/down/fun4 ClickFunc 4", "click Game/setUI/backmain BackMainClick", "click Game/popBox/closebtn Hide",
+            p.Run("click Game/funcUI/down/fun4 ClickFunc 4", "click Game/setUI/backmain BackMainClick", "click Game/popBox/closebtn Hide",
                 "click Game/setUI/exitGame EndGameClick", "click Game/popBox/closebtn Hide");
             Assert.True(Game.Instance.IsEnterGame);
             Assert.False(Engine.QuitRequested);
-            Run(p, "click Game/setUI/exitGame EndGameClick", Yes);
+            p.Run("click Game/setUI/exitGame EndGameClick", Yes);
             Assert.True(Engine.QuitRequested);
 
             p.Session.Start();
-            Assert.Contains("content/0/text1: <size=30>退出酒店</size>", Run(p, "click MainUI Load"));
+            Assert.Contains("content/0/text1: <size=30>退出酒店</size>", p.Run("click MainUI Load"));
         }
     }
 
@@ -82,24 +70,24 @@ public class JobsExtrasTests
         {
             // 场景里这个节点原本是隐藏的, 替身建出来是显示的
             Game.Instance.SetUI.SetCDKISShow(false);
-            string screen = Run(p, "click MainUI Begin", "type Game/inputUI/plane/inputNode/InputField cdkxl",
+            string screen = p.Run("click MainUI Begin", "type Game/inputUI/plane/inputNode/InputField cdkxl",
                 "click Game/inputUI/plane/btnlist/1 BtnClickEvent 1");
             Assert.True(p.Session.Resolve("Game/setUI/cdkNode").activeSelf);
             Assert.DoesNotContain("Game/inputUI [InputUI]", screen);
             Assert.False(Game.Instance.IsEnterGame);
 
             p.NewGame();
-            screen = Run(p, "click Game/funcUI/down/fun4 ClickFunc 4");
+            screen = p.Run("click Game/funcUI/down/fun4 ClickFunc 4");
             Assert.Contains("Game/setUI/cdkText: input key", screen);
             string key = G.ChengJiuM.GetKeyStr();
             foreach (string cdk in new[] { "cdk" + key, "cdk0000000000", "abc" + key })
             {
-                screen = Run(p, "type Game/setUI/cdkInputfield " + cdk, "click Game/setUI/cdkNode CDKSureClick");
+                screen = p.Run("type Game/setUI/cdkInputfield " + cdk, "click Game/setUI/cdkNode CDKSureClick");
                 Assert.Contains("Game/setUI/cdkText: ---", screen);
             }
             foreach (string cdk in new[] { key, "cdk" + key + "0", string.Empty })
             {
-                screen = Run(p, "type Game/setUI/cdkInputfield " + cdk, "click Game/setUI/cdkNode CDKSureClick");
+                screen = p.Run("type Game/setUI/cdkInputfield " + cdk, "click Game/setUI/cdkNode CDKSureClick");
                 Assert.Contains("Game/setUI/cdkText: error", screen);
             }
             Assert.False(G.ChengJiuM.IsRemoveAds());
@@ -120,10 +108,10 @@ public class JobsExtrasTests
             long carPrice = LgManager.GetCarInfo(3).Price();
             long beachPrice = LgManager.GetShaTaninfo(1).Price();
 
-            screen = Run(p, "click " + Car + "3 ClickEvent");
+            screen = p.Run("click " + Car + "3 ClickEvent");
             Assert.Contains("Game/popBox/plane/title: 白鹭房车", screen);
             Assert.Contains("Game/popBox/plane/btnlist/0/Text: 购买", screen);
-            screen = Run(p, Yes);
+            screen = p.Run(Yes);
             Assert.Contains("Game/zichanUI/listContent/car/text: 豪车：1/11", screen);
             Assert.Contains("Game/logTextUI/des: 购买了白鹭房车", screen);
             Assert.True(p.Session.Resolve(Car + "3/get").activeSelf);
@@ -131,15 +119,15 @@ public class JobsExtrasTests
             Assert.Equal(money - carPrice, G.HotelMoney);
             Assert.Equal(sw + 200, G.HotelShengWang);
 
-            screen = Run(p, "click " + Beach + "1 ClickEvent", Yes);
+            screen = p.Run("click " + Beach + "1 ClickEvent", Yes);
             Assert.Contains("Game/zichanUI/listContent/shatan/text: 私人沙滩：1/10", screen);
             Assert.True(G.IsGetShaTan(1));
             Assert.Equal(money - carPrice - beachPrice, G.HotelMoney);
             Assert.Equal(sw + 600, G.HotelShengWang);
             // 顶栏在暂停的下一跳跟上
-            Assert.Contains("Game/funcUI/top/shengwang: 声望：" + (sw + 600), Run(p, "frames 50"));
+            Assert.Contains("Game/funcUI/top/shengwang: 声望：" + (sw + 600), p.Run("frames 50"));
 
-            screen = Run(p, "click Game/zichanUI DuBoClick 0");
+            screen = p.Run("click Game/zichanUI DuBoClick 0");
             Assert.Contains("Game/duboUI [DuBoUI]", screen);
             Assert.Contains("Game/duboUI/inputfield [input]: 10000", screen);
         }
@@ -155,27 +143,27 @@ public class JobsExtrasTests
             long price = LgManager.GetCarInfo(0).Price();
             long money = G.HotelMoney;
             Assert.True(money < price);
-            string screen = Run(p, "click " + Car + "0 ClickEvent", Yes);
+            string screen = p.Run("click " + Car + "0 ClickEvent", Yes);
             Assert.Contains("Game/logTextUI/des: 资金不足", screen);
             Assert.True(Game.Instance.PopBox.IsShowIng());
             Assert.Contains("car/text: 豪车：0/11", screen);
             Assert.Equal(money, G.HotelMoney);
-            Run(p, "click Game/popBox/closebtn Hide");
+            p.Run("click Game/popBox/closebtn Hide");
 
             G.AddMoney(price - money);
-            Run(p, "click " + Car + "0 ClickEvent", Yes);
+            p.Run("click " + Car + "0 ClickEvent", Yes);
             Assert.Equal(0, G.HotelMoney);
             G.AddMoney(price);
-            screen = Run(p, "click " + Car + "0 ClickEvent");
+            screen = p.Run("click " + Car + "0 ClickEvent");
             Assert.Contains("Game/popBox/plane/btnlist/0/Text: 已拥有", screen);
             Assert.False(p.Session.Resolve("Game/popBox/closebtn").activeSelf);
-            screen = Run(p, Yes);
+            screen = p.Run(Yes);
             Assert.Equal(price, G.HotelMoney);
             Assert.Contains("car/text: 豪车：1/11", screen);
 
-            Run(p, "click Game/funcUI/down/fun4 ClickFunc 4", "click Game/setUI/backmain BackMainClick", Yes,
+            p.Run("click Game/funcUI/down/fun4 ClickFunc 4", "click Game/setUI/backmain BackMainClick", Yes,
                 "click MainUI Load", "click \"Game/savefileUI/Scroll View/content/0\" ClickEvent 0", Yes);
-            screen = Run(p, "click Game/funcUI/down/fun5 ClickFunc 5");
+            screen = p.Run("click Game/funcUI/down/fun5 ClickFunc 5");
             Assert.Contains("car/text: 豪车：1/11", screen);
             Assert.True(p.Session.Resolve(Car + "0/get").activeSelf);
             Assert.False(G.IsGetCar(1));
@@ -186,12 +174,12 @@ public class JobsExtrasTests
     static int Roll(Play p, int point, long bet)
     {
         long money = G.HotelMoney;
-        Run(p, "click Game/duboUI/togglegroup/" + point + " SetSelPoint " + point, "type Game/duboUI/inputfield " + bet);
-        string screen = Run(p, "click Game/duboUI/beginBtn BtnClick 0", "frames 30");
+        p.Run("click Game/duboUI/togglegroup/" + point + " SetSelPoint " + point, "type Game/duboUI/inputfield " + bet);
+        string screen = p.Run("click Game/duboUI/beginBtn BtnClick 0", "frames 30");
         Assert.Contains("Game/duboUI/beginBtn [button, disabled]", screen);
         Assert.Contains("Game/duboUI/pointText: ", screen);
         Assert.Equal(money, G.HotelMoney);
-        screen = Run(p, "frames 400");
+        screen = p.Run("frames 400");
         Assert.Contains("Game/duboUI/beginBtn [button]", screen);
         int rolled = int.Parse(Regex.Match(screen, "Game/duboUI/pointText: (\\d)点").Groups[1].Value);
         if (rolled == point)
@@ -214,7 +202,7 @@ public class JobsExtrasTests
         using (Play p = new Play())
         {
             OpenAssets(p, 0);
-            Run(p, "click Game/zichanUI DuBoClick 0");
+            p.Run("click Game/zichanUI DuBoClick 0");
             HashSet<bool> seen = new HashSet<bool>();
             int rolls = 0;
             for (int i = 0; seen.Count < 2; i++)
@@ -232,13 +220,13 @@ public class JobsExtrasTests
                     seen.Add(next == point);
                 }
             }
-            string screen = Run(p, "click Game/duboUI/cancleBtn BtnClick 1");
+            string screen = p.Run("click Game/duboUI/cancleBtn BtnClick 1");
             Assert.DoesNotContain("Game/duboUI [DuBoUI]", screen);
 
             long money = G.HotelMoney;
-            screen = Run(p, "click Game/funcUI/down/fun3 ClickFunc 3");
+            screen = p.Run("click Game/funcUI/down/fun3 ClickFunc 3");
             Assert.Contains(string.Format("进度：{0}/50", rolls), screen);
-            Run(p, "click \"Game/chengjiuUI/list/content/2\" ClickEvent 0");
+            p.Run("click \"Game/chengjiuUI/list/content/2\" ClickEvent 0");
             Assert.Equal(money, G.HotelMoney);
         }
     }
@@ -250,29 +238,29 @@ public class JobsExtrasTests
         using (Play p = new Play())
         {
             OpenAssets(p, 0);
-            Run(p, "click Game/zichanUI DuBoClick 0");
+            p.Run("click Game/zichanUI DuBoClick 0");
             long money = G.HotelMoney;
             foreach (string bet in new[] { string.Empty, "9999", (money + 1).ToString() })
             {
-                string screen = Run(p, "type Game/duboUI/inputfield " + bet, "click Game/duboUI/beginBtn BtnClick 0");
+                string screen = p.Run("type Game/duboUI/inputfield " + bet, "click Game/duboUI/beginBtn BtnClick 0");
                 Assert.Contains(bet == string.Empty || bet == "9999" ? "Game/logTextUI/des: 下注金额不能少于¥10,000" : "Game/logTextUI/des: 资金不足", screen);
                 Assert.Contains("Game/duboUI/beginBtn [button]", screen);
             }
-            Run(p, "frames 400");
+            p.Run("frames 400");
             Assert.Equal(money, G.HotelMoney);
             List<CellDataInfo> list = new List<CellDataInfo>();
             G.GetChengJiuList(list);
             RewardInfo reward = new RewardInfo();
             Assert.Equal(0, ((ChengJiuInfo)list[2]).GetCurValue(ref reward));
 
-            Run(p, "click Game/duboUI RandomMoney");
+            p.Run("click Game/duboUI RandomMoney");
             long random = long.Parse(Game.Instance.DuBoUI.transform.Find("inputfield").GetComponent<UnityEngine.UI.InputField>().text);
             Assert.InRange(random, money / 20, money / 10);
             Assert.Equal(0, random % 100);
 
-            Run(p, "type Game/duboUI/inputfield " + money);
-            Assert.Contains("Game/duboUI/beginBtn [button, disabled]", Run(p, "click Game/duboUI/beginBtn BtnClick 0"));
-            Run(p, "frames 400");
+            p.Run("type Game/duboUI/inputfield " + money);
+            Assert.Contains("Game/duboUI/beginBtn [button, disabled]", p.Run("click Game/duboUI/beginBtn BtnClick 0"));
+            p.Run("frames 400");
             Assert.Contains(G.HotelMoney, new[] { 0L, money * 5 });
         }
     }
@@ -286,8 +274,8 @@ public class JobsExtrasTests
             p.NewGame();
             G.HotelUpLvl();
             G.HotelUpLvl();
-            Run(p, "click Game/funcUI/ui/content/run RunClick");
-            string screen = Run(p, "click Game/funcUI OtherClick");
+            p.Run("click Game/funcUI/ui/content/run RunClick");
+            string screen = p.Run("click Game/funcUI OtherClick");
             Assert.True(Game.TurnBased.IsPause);
             Assert.Contains("Game/otherUI/top/fun0 [button]", screen);
             Assert.DoesNotContain("Game/otherUI/top/fun1", screen);
@@ -297,17 +285,17 @@ public class JobsExtrasTests
                 Assert.Equal(lvl <= 3, p.Session.Resolve("Game/otherUI/list0/content/elm0/" + lvl + "/ok").activeSelf);
             }
 
-            screen = Run(p, "click OtherUI ClickFunc 1");
+            screen = p.Run("click OtherUI ClickFunc 1");
             Assert.False(p.Session.Resolve("Game/otherUI/list0/content/elm0").activeSelf);
             string games = "Game/otherUI/list0/content/elm1/games/cellPrefab(Clone)";
             Assert.Contains(games + "/name: 空间想象力", screen);
             Assert.Contains(games + "#10/name: 数字谜题", screen);
-            Run(p, "click \"" + games + "#2\" ClickEvent");
+            p.Run("click \"" + games + "#2\" ClickEvent");
             Assert.Contains("[url] https://www.taptap.com/app/195702", p.Session.Printed);
-            Run(p, "click OtherUI ClickFunc 0", "click OtherUI ClickFunc 1");
+            p.Run("click OtherUI ClickFunc 0", "click OtherUI ClickFunc 1");
             Assert.Equal(11, p.Session.Resolve("Game/otherUI/list0/content/elm1/games").transform.childCount);
 
-            screen = Run(p, "click OtherUI BackClick");
+            screen = p.Run("click OtherUI BackClick");
             Assert.DoesNotContain("Game/otherUI [OtherUI]", screen);
             Assert.False(Game.TurnBased.IsPause);
         }
@@ -319,13 +307,13 @@ public class JobsExtrasTests
         using (Play p = new Play())
         {
             p.NewGame();
-            string screen = Run(p, "click Game/funcUI RemoveAdsClick");
+            string screen = p.Run("click Game/funcUI RemoveAdsClick");
             Assert.True(Game.TurnBased.IsPause);
             Assert.Contains("Game/removeadsui/plane/key: " + G.ChengJiuM.GetKeyStr(), screen);
             // 替身场景里没有 plane/btnlist 下的按钮: 处理函数在 RemoveadsUI 上
-            Run(p, "click RemoveadsUI BtnClickEvent 0");
+            p.Run("click RemoveadsUI BtnClickEvent 0");
             Assert.Contains("[url] https://apps.apple.com/app/id1584898795", p.Session.Printed);
-            screen = Run(p, "click RemoveadsUI BtnClickEvent 1");
+            screen = p.Run("click RemoveadsUI BtnClickEvent 1");
             Assert.DoesNotContain("Game/removeadsui [RemoveadsUI]", screen);
             Assert.False(G.ChengJiuM.IsRemoveAds());
         }
@@ -338,26 +326,26 @@ public class JobsExtrasTests
         using (Play p = new Play())
         {
             p.NewGame("旧名");
-            string screen = Run(p, "click Game/funcUI/top/hotel/editname EditNameClick");
+            string screen = p.Run("click Game/funcUI/top/hotel/editname EditNameClick");
             Assert.Contains("Game/inputUI/plane/inputNode/InputField [input]: 旧名", screen);
-            screen = Run(p, "type Game/inputUI/plane/inputNode/InputField 新名", "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
+            screen = p.Run("type Game/inputUI/plane/inputNode/InputField 新名", "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
             Assert.Contains("Game/popBox/plane/des: 看一段广告即可修改酒店名称。", screen);
-            screen = Run(p, Yes);
+            screen = p.Run(Yes);
             Assert.Contains("[ads] played", p.Session.Printed);
             Assert.Contains("Game/funcUI/top/hotel: 新名酒店", screen);
             Assert.DoesNotContain("Game/inputUI [InputUI]", screen);
             Assert.DoesNotContain("Game/popBox [PopBox]", screen);
             Assert.Equal("新名", G.HotleName);
-            Assert.Contains("进度：1/10", Run(p, "click Game/funcUI/down/fun3 ClickFunc 3"));
+            Assert.Contains("进度：1/10", p.Run("click Game/funcUI/down/fun3 ClickFunc 3"));
 
-            screen = Run(p, "click Game/funcUI/top/hotel/editname EditNameClick", "type Game/inputUI/plane/inputNode/InputField 另名",
+            screen = p.Run("click Game/funcUI/top/hotel/editname EditNameClick", "type Game/inputUI/plane/inputNode/InputField 另名",
                 "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0", "click Game/popBox/closebtn Hide");
             Assert.DoesNotContain("[ads] played", p.Session.Printed);
             Assert.Contains("Game/inputUI [InputUI]", screen);
-            Run(p, "click Game/inputUI/plane/btnlist/1 BtnClickEvent 1");
+            p.Run("click Game/inputUI/plane/btnlist/1 BtnClickEvent 1");
             Assert.Equal("新名", G.HotleName);
 
-            screen = Run(p, "click Game/funcUI/top/hotel/editname EditNameClick", "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
+            screen = p.Run("click Game/funcUI/top/hotel/editname EditNameClick", "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
             Assert.DoesNotContain("Game/popBox [PopBox]", screen);
             Assert.DoesNotContain("Game/inputUI [InputUI]", screen);
         }

@@ -335,7 +335,7 @@ public class JobsRoomsStaffSavesTests
             string screen = p.Run("click Game/funcUI/down/fun2 ClickFunc 2");
             Assert.Contains("content/3/Panel/btn1 [button, disabled]", screen);
             Assert.Contains("content/3/Panel/btn3 [button, disabled]", screen);
-            Assert.Contains("! not clickable", p.Run(Tap("departmentUI", 3, "Panel/btn1", 0)));
+            Assert.Contains("! not clickable", p.Session.Run(Tap("departmentUI", 3, "Panel/btn1", 0)));
             Assert.Equal(string.Format(LgManager.GetLgById(209), LgManager.GetHotelLvlStr(2), baoan.GetName()), Text(p, BaoAn + "/unlock"));
             Assert.False(On(p, BaoAn + "/btn"));
 

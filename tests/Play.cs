@@ -21,7 +21,8 @@ public class Play : IDisposable
         Session.Start();
     }
 
-    // runs the lines and returns the screen after the last; a script exception fails the test
+    // runs the lines and returns the screen after the last; a script exception, or a line that the host could not
+    // carry out ("! no such object", "! not shown", ...), fails the test
     public string Run(params string[] lines)
     {
         string screen = string.Empty;
@@ -29,6 +30,7 @@ public class Play : IDisposable
         {
             screen = Session.Run(line);
             Assert.DoesNotContain("[exception]", screen);
+            Assert.DoesNotContain("\n! ", screen);
         }
         return screen;
     }
@@ -77,7 +79,10 @@ public class Play : IDisposable
             {
                 Run("click Game/popBox/" + button + (i % 4 < 3 ? " BtnClickEvent " + (i % 4) : " Hide"));
             }
-            Run("click Game/peopleListUI BackClick");
+            if (Game.Instance.PeopleListUI.gameObject.activeSelf)
+            {
+                Run("click Game/peopleListUI BackClick");
+            }
         }
     }
 
