@@ -50,8 +50,8 @@ public class JobsExtrasTests
         using (Play p = new Play())
         {
             p.NewGame("退出");
-            p.Run("click Game/funcUI/down/fun4 ClickFunc 4", "click Game/setUI/backmain BackMainClick", "click Game/popBox/closebtn Hide",
-                "click Game/setUI/exitGame EndGameClick", "click Game/popBox/closebtn Hide");
+            p.Run("click Game/funcUI/down/fun4 ClickFunc 4", "click Game/setUI/backmain BackMainClick", "click Game/popBox/closebtn BtnClickEvent -1",
+                "click Game/setUI/exitGame EndGameClick", "click Game/popBox/closebtn BtnClickEvent -1");
             Assert.True(Game.Instance.IsEnterGame);
             Assert.False(Engine.QuitRequested);
             p.Run("click Game/setUI/exitGame EndGameClick", Yes);
@@ -148,7 +148,7 @@ public class JobsExtrasTests
             Assert.True(Game.Instance.PopBox.IsShowIng());
             Assert.Contains("car/text: 豪车：0/11", screen);
             Assert.Equal(money, G.HotelMoney);
-            p.Run("click Game/popBox/closebtn Hide");
+            p.Run("click Game/popBox/closebtn BtnClickEvent -1");
 
             G.AddMoney(price - money);
             p.Run("click " + Car + "0 ClickEvent", Yes);
@@ -339,7 +339,7 @@ public class JobsExtrasTests
             Assert.Contains("进度：1/10", p.Run("click Game/funcUI/down/fun3 ClickFunc 3"));
 
             screen = p.Run("click Game/funcUI/top/hotel/editname EditNameClick", "type Game/inputUI/plane/inputNode/InputField 另名",
-                "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0", "click Game/popBox/closebtn Hide");
+                "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0", "click Game/popBox/closebtn BtnClickEvent -1");
             Assert.DoesNotContain("[ads] played", p.Session.Printed);
             Assert.Contains("Game/inputUI [InputUI]", screen);
             p.Run("click Game/inputUI/plane/btnlist/1 BtnClickEvent 1");

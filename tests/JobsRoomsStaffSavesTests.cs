@@ -10,7 +10,7 @@ public class JobsRoomsStaffSavesTests
 
     const string Ok0 = "click Game/popBox/plane/btnlist/0 BtnClickEvent 0";
     const string Ok1 = "click Game/popBox/plane/btnlist/1 BtnClickEvent 1";
-    const string Close = "click Game/popBox/closebtn Hide";
+    const string Close = "click Game/popBox/closebtn BtnClickEvent -1";
     const string Des = "Game/popBox/plane/des";
     const string Fire = "click \"Game/departmentUI/fireUI/fireList/content/0/fireBtn\" ClickEvent 0";
     const string FireList = "Game/departmentUI/fireUI/fireList";

@@ -42,7 +42,7 @@ public class Play : IDisposable
     }
 
     // Lets days pass up to the given day: runs the days, pays each month-end and answers each pop-up with the
-    // first of its buttons that closes it (else its close button). `eachDay` may act once a day.
+    // first of its buttons that closes it (else its close button, which calls BtnClickEvent -1: ZiChanUI reads -1 as the close). `eachDay` may act once a day.
     public void PlayTo(int day, Action eachDay = null)
     {
         int lastDay = 0;
@@ -77,7 +77,7 @@ public class Play : IDisposable
             string button = i % 4 < 3 ? "plane/btnlist/" + (i % 4) : "closebtn";
             if (Session.Resolve("Game/popBox/" + button).activeInHierarchy)
             {
-                Run("click Game/popBox/" + button + (i % 4 < 3 ? " BtnClickEvent " + (i % 4) : " Hide"));
+                Run("click Game/popBox/" + button + " BtnClickEvent " + (i % 4 < 3 ? i % 4 : -1));
             }
             if (Game.Instance.PeopleListUI.gameObject.activeSelf)
             {
