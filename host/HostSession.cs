@@ -40,6 +40,10 @@ public class HostSession
     // Runs one typed line and returns what the screen shows after it, with what was printed meanwhile.
     public string Run(string line)
     {
+        if (line.TrimStart().StartsWith("#"))
+        {
+            return "> " + line + Environment.NewLine;
+        }
         printed.Clear();
         string error = Execute(line);
         StringBuilder sb = new StringBuilder();
@@ -59,7 +63,7 @@ public class HostSession
     string Execute(string line)
     {
         List<string> words = Split(line);
-        if (words.Count == 0 || words[0].StartsWith("#"))
+        if (words.Count == 0)
         {
             return null;
         }
