@@ -84,23 +84,4 @@ public class ChengJiuTests
             Assert.True(CJ.IsCanPlayADs(true));
         }
     }
-
-    // 去广告界面给出 10 位数字的KEY, 重开游戏后不变; 没有任何途径变成已去广告
-    [Fact]
-    public void RemoveAdsKeyIsKeptAndAdsStayUnpaid()
-    {
-        using (Play p = new Play())
-        {
-            Game.Instance.RemoveadsUI.Show();
-            string key = CJ.GetKeyStr();
-            Assert.Matches("^[0-9]{10}$", key);
-            Assert.Contains("Game/removeadsui/plane/key: " + key, p.Run("frames 1"));
-            p.Run("type Game/removeadsui/plane/inputNode/InputField " + key, "click RemoveadsUI BtnClickEvent 0");
-            Assert.False(CJ.IsRemoveAds());
-
-            p.Session.Start();
-            Assert.Equal(key, CJ.GetKeyStr());
-            Assert.False(CJ.IsRemoveAds());
-        }
-    }
 }

@@ -316,6 +316,13 @@ public class JobsExtrasTests
             screen = p.Run("click RemoveadsUI BtnClickEvent 1");
             Assert.DoesNotContain("Game/removeadsui [RemoveadsUI]", screen);
             Assert.False(G.ChengJiuM.IsRemoveAds());
+
+            // 重开游戏KEY不变, 仍未去广告
+            string key = G.ChengJiuM.GetKeyStr();
+            Assert.Matches("^[0-9]{10}$", key);
+            p.Session.Start();
+            Assert.Equal(key, G.ChengJiuM.GetKeyStr());
+            Assert.False(G.ChengJiuM.IsRemoveAds());
         }
     }
 

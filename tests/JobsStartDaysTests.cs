@@ -72,21 +72,21 @@ public class JobsStartDaysTests
             Assert.DoesNotContain("funcUI", Panels(screen));
             Assert.Matches(@"InputField \[input\]: \S+", p.Run("click Game/inputUI RandomName"));
 
-            p.Session.Type("Game/inputUI/plane/inputNode/InputField", "云\"海<湾>&");
+            p.Session.Type("Game/inputUI/plane/inputNode/InputField", "云\"海<湾>&赌博");
             screen = p.Run("click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
-            Assert.Equal("云？海？湾？？", G.HotleName);
+            Assert.Equal("云？海？湾？？**", G.HotleName);
             Assert.Equal(new string[] { "funcUI" }, Panels(screen));
             Assert.Contains("Game/funcUI/top/time: 第1年1月1日 第1天", screen);
             Assert.Contains("Game/funcUI/top/week: 星期一", screen);
-            Assert.Contains("Game/funcUI/top/hotel: 云？海？湾？？酒店", screen);
+            Assert.Contains("Game/funcUI/top/hotel: 云？海？湾？？**酒店", screen);
             Assert.Contains("Game/funcUI/top/totalMoney: 资金：¥1,000,000  (100万)", screen);
             Assert.Contains("Game/funcUI/top/level: 星级：一星级", screen);
             Assert.Contains("Game/funcUI/top/shengwang: 声望：100 / 110", screen);
             Assert.True(Game.TurnBased.IsPause);
 
             screen = p.Run("click Game/funcUI ReportClick");
-            Assert.Contains("Game/reportUI/list0/content/celltextPrefab(Clone): 云？海？湾？？酒店开业了！", screen);
-            Assert.Equal(new string[] { "云？海？湾？？酒店开业了！" }, G.GetReportStr());
+            Assert.Contains("Game/reportUI/list0/content/celltextPrefab(Clone): 云？海？湾？？**酒店开业了！", screen);
+            Assert.Equal(new string[] { "云？海？湾？？**酒店开业了！" }, G.GetReportStr());
         }
     }
 

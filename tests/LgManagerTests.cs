@@ -15,30 +15,6 @@ public class LgManagerTests
     const string LgLeftOut = "57:3 102:0 210:0";
 
     [Fact]
-    public void NewGameDialogShowsChineseAndMasksABannedWordInTheHotelName()
-    {
-        using (Play p = new Play())
-        {
-            string screen = p.Run("click MainUI Begin");
-            Assert.Contains("Game/inputUI/plane/title: 酒店名称", screen);
-            Assert.Contains("Game/inputUI/plane/btnlist/0/Text: 确定", screen);
-            Assert.Contains("Game/inputUI/plane/btnlist/1/Text: 取消", screen);
-            Assert.Matches(@"InputField \[input\]: \S+", p.Run("click Game/inputUI RandomName"));
-
-            // what InputUI hands to MainUI's callback
-            string handed = null;
-            InputUI input = Game.Instance.InputUI;
-            InputInfoBoxDelegate begin = input.clickEvent;
-            input.clickEvent = (type, name) => { handed = name; return begin(type, name); };
-            screen = p.Run("type Game/inputUI/plane/inputNode/InputField 云海'赌博Fuck", "click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
-            Assert.Equal("云海？******", handed);
-            Assert.Contains("Game/funcUI/top/hotel: 云海？******", screen);
-            Assert.Contains("Game/funcUI/ui/content/run/Text: 开始运营", screen);
-            Assert.DoesNotContain("[exception]", screen);
-        }
-    }
-
-    [Fact]
     public void FilterMasksEachCharacterOfBannedWordsAndKeepsTheRest()
     {
         string output;
