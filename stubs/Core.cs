@@ -345,7 +345,6 @@ namespace UnityEngine
         // where Debug.Log, OpenURL and the ad stand-in print
         public static Action<string> Output = Console.WriteLine;
         public static bool QuitRequested { get; internal set; }
-        public static int FrameCount { get; private set; }
 
         internal static void Register(GameObject go)
         {
@@ -401,7 +400,6 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            FrameCount++;
             List<Component> live = all.Where(x => x is MonoBehaviour && !x.owner.destroyed).ToList();
             foreach (Component c in live)
             {
@@ -432,7 +430,6 @@ namespace UnityEngine
             all.Clear();
             started.Clear();
             QuitRequested = false;
-            FrameCount = 0;
             DG.Tweening.DOTween.Clear();
             UnityEngine.EventSystems.EventSystem.current = null;
             PlayerPrefs.Reload();
