@@ -6,21 +6,6 @@ public class GameDataManagerTests
 {
     static GameDataManager G { get { return Game.GameDataManager; } }
 
-    // 每5天录用猎头送来的人
-    static void PlayTo(Play p, int day)
-    {
-        p.PlayTo(day, delegate ()
-        {
-            List<CellDataInfo> list;
-            G.GetZhaoPingList(out list);
-            if (G.Day % 5 == 0 && 0 < list.Count)
-            {
-                p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI OneZhaoPing",
-                    "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick");
-            }
-        });
-    }
-
     [Fact]
     public void NewGameLetsDaysPassWithRoomIncomeReportsAndCharts()
     {
@@ -30,10 +15,9 @@ public class GameDataManagerTests
             Assert.Equal(1, G.Day);
             Assert.Equal(20, G.GetTotalRoomCount());
             Assert.False(G.GetIsCanCheckIn());
-            p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI ZhaoPinFunClick 2",
-                "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick",
-                "click Game/funcUI/ui/content/run RunClick");
-            PlayTo(p, 45);
+            p.StartHeadhunter();
+            p.Run("click Game/funcUI/ui/content/run RunClick");
+            p.PlayToHiring(45);
 
             Assert.True(G.GetIsCanCheckIn());
             Assert.True(0 < G.GetRoomInfo(RoomType.RoomType_biaozhunjian).MonthIncome);
@@ -64,7 +48,7 @@ public class GameDataManagerTests
         {
             p.NewGame();
             p.Run("click Game/funcUI/ui/content/run RunClick");
-            PlayTo(p, 12);
+            p.PlayToHiring(12);
             p.Run("click Game/funcUI SaveFileClick");
             string screen = p.Run("click \"Game/savefileUI/Scroll View/content/1\" ClickEvent 0");
             Assert.Contains("Scroll View/content/1/text1: <size=30>测试" + LgManager.GetLgById(20), screen);
@@ -77,7 +61,7 @@ public class GameDataManagerTests
             G.EditHotleName("改名");
             G.AddMoney(12345);
             G.GetRoomInfo(RoomType.RoomType_dachuangfang).UnLockRoom();
-            PlayTo(p, day + 5);
+            p.PlayToHiring(day + 5);
             Assert.NotEqual(day, G.Day);
 
             p.Run("click Game/funcUI/ui/content/run RunClick", "click Game/funcUI FetchFileClick",
@@ -89,7 +73,7 @@ public class GameDataManagerTests
             Assert.Equal(reports, G.GetReportStr().Count);
             Assert.False(G.GetRoomInfo(RoomType.RoomType_dachuangfang).IsOpen);
             Assert.Equal(20, G.GetTotalRoomCount());
-            PlayTo(p, day + 3);
+            p.PlayToHiring(day + 3);
 
             FileInfo empty = new FileInfo();
             empty.Index = 2;
@@ -147,10 +131,9 @@ public class GameDataManagerTests
         using (Play p = new Play())
         {
             p.NewGame();
-            p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI ZhaoPinFunClick 2",
-                "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick",
-                "click Game/funcUI/ui/content/run RunClick");
-            PlayTo(p, 30);
+            p.StartHeadhunter();
+            p.Run("click Game/funcUI/ui/content/run RunClick");
+            p.PlayToHiring(30);
             for (int i = 0; !Game.Instance.PayOffbox.IsShowIng(); i++)
             {
                 Assert.True(i < 100);
@@ -179,7 +162,7 @@ public class GameDataManagerTests
             long money = G.HotelMoney;
             p.Run("click Game/payoffbox/plane/btnlist/1 BtnClickEvent 1");
             Assert.Equal(money - pay - wages, G.HotelMoney);
-            PlayTo(p, 31);
+            p.PlayToHiring(31);
             long roomPay = -1;
             long roomIncome = -1;
             G.GetRoomPayOff(ref roomPay, ref roomIncome);

@@ -65,19 +65,16 @@ public class JobsRoomsStaffSavesTests
     // 开猎头招聘, 让日子过到day; hire时也开社会招聘, 每5天录用全部应聘者
     static void RecruitTo(Play p, int day, bool hire)
     {
-        p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI/Panel/btn3 ZhaoPinFunClick 2", Ok0);
+        p.StartHeadhunter();
         if (hire)
         {
-            p.Run("click Game/zhaoPingUI/Panel/btn1 ZhaoPinFunClick 0", Ok0);
+            p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI/Panel/btn1 ZhaoPinFunClick 0", Ok0, "click Game/zhaoPingUI BackClick");
+            p.PlayToHiring(day);
         }
-        p.Run("click Game/zhaoPingUI BackClick");
-        p.PlayTo(day, delegate ()
+        else
         {
-            if (hire && G.Day % 5 == 0 && 0 < Candidates())
-            {
-                p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI/one/btn1 OneZhaoPing", Ok0, "click Game/zhaoPingUI BackClick");
-            }
-        });
+            p.PlayTo(day);
+        }
     }
 
     [Fact]

@@ -234,9 +234,8 @@ public class JobsStartDaysTests
         using (Play p = new Play())
         {
             p.NewGame();
-            p.Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI ZhaoPinFunClick 2",
-                "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick",
-                "click Game/funcUI/ui/content/run RunClick");
+            p.StartHeadhunter();
+            p.Run("click Game/funcUI/ui/content/run RunClick");
             p.PlayTo(12);
             List<string> report = G.GetReportStr();
             Assert.Equal("测试酒店开业了！", report[0]);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -67,6 +68,28 @@ public class Play : IDisposable
                 Run("click Game/funcUI/ui/content/run RunClick");
             }
         }
+    }
+
+    // starts the headhunter channel (it costs nothing until a hire) and goes back to the hotel screen
+    public void StartHeadhunter()
+    {
+        Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI ZhaoPinFunClick 2",
+            "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick");
+    }
+
+    // PlayTo, hiring all the candidates shown on each fifth day
+    public void PlayToHiring(int day)
+    {
+        PlayTo(day, delegate ()
+        {
+            List<CellDataInfo> list;
+            Game.GameDataManager.GetZhaoPingList(out list);
+            if (Game.GameDataManager.Day % 5 == 0 && 0 < list.Count)
+            {
+                Run("click Game/funcUI ZhaoPingClick", "click Game/zhaoPingUI OneZhaoPing",
+                    "click Game/popBox/plane/btnlist/0 BtnClickEvent 0", "click Game/zhaoPingUI BackClick");
+            }
+        });
     }
 
     public void AnswerPopBox()
