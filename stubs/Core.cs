@@ -234,7 +234,6 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled { get; set; } = true;
     }
 
     public class MonoBehaviour : Behaviour
@@ -403,7 +402,7 @@ namespace UnityEngine
             List<Component> live = all.Where(x => x is MonoBehaviour && !x.owner.destroyed).ToList();
             foreach (Component c in live)
             {
-                if (!started.Contains(c) && c.owner.activeInHierarchy && ((Behaviour)c).enabled)
+                if (!started.Contains(c) && c.owner.activeInHierarchy)
                 {
                     started.Add(c);
                     CallMessage(c, "Start");
@@ -411,7 +410,7 @@ namespace UnityEngine
             }
             foreach (Component c in live)
             {
-                if (started.Contains(c) && c.owner.activeInHierarchy && ((Behaviour)c).enabled)
+                if (started.Contains(c) && c.owner.activeInHierarchy)
                 {
                     CallMessage(c, "Update");
                 }

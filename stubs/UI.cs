@@ -14,14 +14,6 @@ namespace UnityEngine.Events
         {
             calls.Add(call);
         }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in calls.ToArray())
-            {
-                call(arg0);
-            }
-        }
     }
 }
 

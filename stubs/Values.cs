@@ -49,13 +49,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
             this.height = height;
         }
 

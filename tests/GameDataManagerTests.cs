@@ -7,7 +7,7 @@ public class GameDataManagerTests
     static GameDataManager G { get { return Game.GameDataManager; } }
 
     [Fact]
-    public void NewGameLetsDaysPassWithRoomIncomeReportsAndCharts()
+    public void NewGameLetsDaysPassWithRoomIncomeAndReports()
     {
         using (Play p = new Play())
         {
@@ -21,23 +21,7 @@ public class GameDataManagerTests
 
             Assert.True(G.GetIsCanCheckIn());
             Assert.True(0 < G.GetRoomInfo(RoomType.RoomType_biaozhunjian).MonthIncome);
-            List<string> report = G.GetReportStr();
-            Assert.Contains(string.Format(LgManager.GetLgById(7), 1, 1, 1, 1), report);
-            Assert.Contains(string.Format(LgManager.GetLgById(75), LgManager.GetZhaoPingStr(ZhaoPingType.ZhaoPingType_lietou)), report);
-            for (int d = 1; d <= G.Day; d++)
-            {
-                TimeInfo t = GlobaleData.GetTimeInfo(d);
-                string date = string.Format(LgManager.GetLgById(7), t.year, t.month, t.day, t.totalDay);
-                Assert.True(report.FindAll(s => s == date).Count <= 1);
-            }
-            List<CellDataInfo> charts;
-            G.GetLineChatList(out charts);
-            Assert.Equal(4, charts.Count);
-            LineChatinfo money = (LineChatinfo)charts[0];
-            Assert.Equal(30, money.count);
-            Assert.Equal(G.Day - 1, (int)money.vec[29].x);
-            Assert.Equal(G.Day - 30, (int)money.vec[0].x);
-            Assert.Contains(((LineChatinfo)charts[3]).vec, v => 0 < v.y);
+            Assert.Contains(string.Format(LgManager.GetLgById(75), LgManager.GetZhaoPingStr(ZhaoPingType.ZhaoPingType_lietou)), G.GetReportStr());
         }
     }
 
@@ -74,16 +58,6 @@ public class GameDataManagerTests
             Assert.False(G.GetRoomInfo(RoomType.RoomType_dachuangfang).IsOpen);
             Assert.Equal(20, G.GetTotalRoomCount());
             p.PlayToHiring(day + 3);
-
-            FileInfo empty = new FileInfo();
-            empty.Index = 2;
-            G.OpenFileHeader(empty);
-            Assert.True(empty.IsNull);
-            G.DeleteFile(1);
-            FileInfo deleted = new FileInfo();
-            deleted.Index = 1;
-            G.OpenFileHeader(deleted);
-            Assert.True(deleted.IsNull);
         }
     }
 

@@ -364,7 +364,7 @@ public class JobsEventsTests
         }
     }
 
-    // 演唱会: 当天有人营业有空房时客流+2, 其他天不变; 没有空房时声望-10
+    // 演唱会: 当天有人营业有空房时客流+2; 成功的第二天明星推荐声望+30、客流+3(当天已结算, 算到再下一天); 没有空房时声望-10, 没有推荐
     [Fact]
     public void ConcertRaisesGuestFlowOnlyOnItsDay()
     {
@@ -374,7 +374,7 @@ public class JobsEventsTests
             {
                 Hire(dep, 100);
             }
-            Until(p, () => 7 <= G.Day);
+            Until(p, () => 8 <= G.Day);
             int day = G.Day;
             YanChangHuiEvent ev = Add(new YanChangHuiEvent(day + 1, day + 3));
             TimeInfo t = GlobaleData.GetTimeInfo(day + 3);
@@ -383,16 +383,23 @@ public class JobsEventsTests
             Assert.EndsWith(E(14, string.Empty), WaitFor(p, ev));
             Assert.Equal(day + 3, G.Day);
             Click(p, 0);
+            Assert.Equal(E(45, G.GetHotleName2()), WaitFor(p, ev));
+            Assert.Equal(day + 4, G.Day);
+            Click(p, 0);
+            Assert.Equal(30, swGain);
 
-            ev = Add(new YanChangHuiEvent(day + 5, day + 6));
+            ev = Add(new YanChangHuiEvent(day + 6, day + 7));
             WaitFor(p, ev);
             G.GetRoomInfo(RoomType.RoomType_biaozhunjian).BeginUpgrade(false);
             Click(p, 0);
             Assert.Equal(E(59), WaitFor(p, ev));
             Assert.Equal(swBefore - 10, G.HotelShengWang);
-            for (int d = day; d <= day + 6; d++)
+            Click(p, 0);
+            Until(p, () => day + 9 <= G.Day);
+            Assert.DoesNotContain(ev, seen);
+            for (int d = day; d <= day + 8; d++)
             {
-                Assert.Equal(d == day + 3 ? 3f : 1f, flow[d]);
+                Assert.Equal(d == day + 3 ? 3f : d == day + 4 || d == day + 5 ? 4f : 1f, flow[d]);
             }
         }
     }

@@ -411,7 +411,7 @@ public class JobsRoomsStaffSavesTests
             Assert.Contains("deplist/dep_1 [on]", p.Run("click Game/zhaoPingUI ZhaoPinSetClick"));
 
             p.Run("click Game/zhaoPingUI CloseZhaoPinSetClick", "click Game/zhaoPingUI BackClick");
-            RecruitTo(p, 16, false);
+            RecruitTo(p, 22, false);
             List<CellDataInfo> list;
             G.GetZhaoPingList(out list);
             Assert.True(3 <= list.Count);
@@ -432,7 +432,7 @@ public class JobsRoomsStaffSavesTests
         using (Play p = new Play())
         {
             p.NewGame();
-            RecruitTo(p, 12, false);
+            RecruitTo(p, 17, false);
             Assert.Equal(300, G.GetZhaoPinInfo(ZhaoPingType.ZhaoPingType_lietou).GetCost());
             int count = Candidates();
             Assert.True(3 <= count);
@@ -468,7 +468,7 @@ public class JobsRoomsStaffSavesTests
         using (Play p = new Play())
         {
             p.NewGame();
-            RecruitTo(p, 45, false);
+            RecruitTo(p, 50, false);
             p.Run("click Game/funcUI ZhaoPingClick");
             List<PeopleInfo> shown = Shown(p, ZpList);
             int expired = shown.FindIndex(c => c.IsOutTime());
@@ -517,13 +517,23 @@ public class JobsRoomsStaffSavesTests
         }
     }
 
-    // 存档: 空位直接存, 覆盖要确认(关掉就不覆盖); 重开后从主菜单读取, 空位读不了; 删除要确认, 空位没有可删的
+    // 存档: 空位直接存, 覆盖要确认(关掉就不覆盖); 重开后从主菜单读取, 空位读不了, 领过的奖励不再来; 删除要确认, 空位没有可删的
     [Fact]
     public void SaveOverwriteLoadFromTheMainMenuAndDelete()
     {
         using (Play p = new Play())
         {
             p.NewGame();
+            // 第2天的预订奖励: 看广告领了, 马上存到1号位(领完的事件还在列表里)
+            p.Run("click Game/funcUI/ui/content/run RunClick");
+            for (int i = 0; !Game.Instance.PopBox.IsShowIng(); i++)
+            {
+                Assert.True(i < 100);
+                p.Run("frames 1");
+            }
+            p.Run(Ok0, "click Game/funcUI SaveFileClick", Tap("savefileUI", 1, string.Empty, 0), "click Game/savefileUI BackClick");
+            string reward = string.Format(LgManager.GetLgById(208), string.Empty);
+            Assert.Contains(G.GetReportStr(), s => s.StartsWith(reward));
             p.PlayTo(3);
             string slot2 = "Game/savefileUI/Scroll View/content/2/text2";
             p.Run("click Game/funcUI SaveFileClick", Tap("savefileUI", 2, string.Empty, 0));
@@ -551,6 +561,11 @@ public class JobsRoomsStaffSavesTests
             Assert.Equal(6, G.Day);
             Assert.Equal(money, G.HotelMoney);
             Assert.True(On(p, "Game/funcUI") && !On(p, "Game/savefileUI"));
+            // 读回1号位, 过一天: 领过的预订奖励不再来
+            p.Run("click Game/funcUI FetchFileClick", Tap("savefileUI", 1, string.Empty, 0), Ok0);
+            Assert.Equal(2, G.Day);
+            p.PlayTo(4);
+            Assert.Single(G.GetReportStr(), s => s.StartsWith(reward));
 
             p.Run("click Game/funcUI SaveFileClick", Tap("savefileUI", 3, "del", 1));
             Assert.False(Game.Instance.PopBox.IsShowIng());

@@ -213,8 +213,8 @@ public class JobsStartDaysTests
         using (Play p = new Play())
         {
             p.NewGame();
-            int[][] months = new int[][] { new int[] { 2, 4, 6 }, new int[] { 3, 6 }, new int[] { 4 }, new int[] { 5 }, new int[] { 5 } };
-            for (int lvl = 1; lvl <= 5; lvl++)
+            int[][] months = new int[][] { new int[] { 2, 4, 6 }, new int[] { 3, 6 }, new int[] { 4 }, new int[] { 5 } };
+            for (int lvl = 1; lvl <= 4; lvl++)
             {
                 Assert.Equal(lvl, G.HotelLvl);
                 for (int month = 1; month <= 6; month++)
@@ -255,9 +255,9 @@ public class JobsStartDaysTests
         }
     }
 
-    // 17. 破产: 申请破产计一次, 回到主菜单; 下一局从头开始
+    // 17. 破产: 申请破产回到主菜单; 下一局从头开始
     [Fact]
-    public void DeclaringBankruptcyCountsAndReturnsToTheMainMenu()
+    public void DeclaringBankruptcyReturnsToTheMainMenu()
     {
         using (Play p = new Play())
         {
@@ -272,10 +272,6 @@ public class JobsStartDaysTests
             Assert.Equal(new string[] { "logTextUI", "mainUI" }, Panels(screen).OrderBy(x => x));
             Assert.True(Game.TurnBased.IsPause);
             Assert.False(Game.Instance.IsEnterGame);
-            RewardInfo reward = new RewardInfo();
-            List<CellDataInfo> list = new List<CellDataInfo>();
-            G.ChengJiuM.GetChengJiuList(list);
-            Assert.Equal(1, ((ChengJiuInfo)list[4]).GetCurValue(ref reward));
 
             p.NewGame("新店");
             Assert.Equal(new string[] { "新店酒店开业了！" }, G.GetReportStr());

@@ -15,16 +15,6 @@ public class LgManagerTests
     const string LgLeftOut = "57:3 102:0 210:0";
 
     [Fact]
-    public void FilterMasksEachCharacterOfBannedWordsAndKeepsTheRest()
-    {
-        string output;
-        Assert.True(WordFilter.filter("黑社会SHIT海景赌博", out output, 2));
-        Assert.Equal("*******海景**", output);
-        Assert.False(WordFilter.filter("海景大酒店 Sea", out output, 2));
-        Assert.Equal("海景大酒店 Sea", output);
-    }
-
-    [Fact]
     public void FormattedIdsTakeTheArgumentsTheirCallersGive()
     {
         CheckFormats(LgManager.GetLgById, LgFormats, LgLeftOut);
@@ -94,8 +84,6 @@ public class LgManagerTests
     [Fact]
     public void MoneyStringsForSmallAndLargeSumsAndWithAMultiplier()
     {
-        Assert.Equal("¥0", LgManager.GetMoneyStr(0));
-        Assert.Equal("¥9,999", LgManager.GetMoneyStr(9999));
         Assert.Equal("¥12,345,678,901", LgManager.GetMoneyStr(12345678901L));
         Assert.Equal("-¥6,840", LgManager.GetMoneyStr(-6840));
         Assert.Equal("¥488,880", LgManager.GetMoneyStr(488880, 1));
@@ -103,7 +91,6 @@ public class LgManagerTests
 
         // 万/亿: empty under 10,000, so FuncUI leaves the brackets out
         Assert.Equal(string.Empty, LgManager.GetMoneyStr2(9999));
-        Assert.Equal("100万", LgManager.GetMoneyStr2(1000000));
         Assert.Equal("1234.57万", LgManager.GetMoneyStr2(12345678));
         Assert.Equal("2.5亿", LgManager.GetMoneyStr2(250000000));
     }

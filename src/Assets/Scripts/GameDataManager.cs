@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Security;
 using System.Text;
@@ -22,8 +21,6 @@ public class GameDataManager : MonoBehaviour
     //开始就有的存档位(含自动存档)
     const int StartFileCount = 3;
     const string FileCountKey = "FileCount";
-    //报告最多保留的行数
-    const int MaxReportCount = 300;
 
     HotelInfo hotelInfo = new HotelInfo();
     List<DepInfo> depList = new List<DepInfo>();
@@ -238,8 +235,6 @@ public class GameDataManager : MonoBehaviour
     public void HotelUpLvl()
     {
         hotelInfo.level++;
-        string str = string.Format("{0}升级为{1}", GetHotleName2(), GetHotelLvlStr());
-        AddReport(str);
     }
 
     public string GetHotelLvlStr()
@@ -579,10 +574,6 @@ public class GameDataManager : MonoBehaviour
             isNeedTimeReport = false;
         }
         reportList.Add(str);
-        while (MaxReportCount < reportList.Count)
-        {
-            reportList.RemoveAt(0);
-        }
     }
 
     //之后的报告写上今天的日期(当天有报告时才写)
@@ -700,124 +691,106 @@ public class GameDataManager : MonoBehaviour
 
     public void SaveFile(int index)
     {
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        try
-        {
-            DateTime now = DateTime.Now;
-            StringBuilder sb = new StringBuilder();
-            sb.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<hotelfile>\n");
-            sb.AppendFormat("<hotel name=\"{0}\" level=\"{1}\" money=\"{2}\" shengwang=\"{3}\" keliu=\"{4}\" car=\"{5}\" shatan=\"{6}\" day=\"{7}\" jobnumber=\"{8}\" reportday=\"{9}\" time=\"{10}\" timelong=\"{11}\" />\n",
-                SecurityElement.Escape(hotelInfo.name), hotelInfo.level, hotelInfo.money, hotelInfo.shengwang, hotelInfo.keliuAddRate,
-                hotelInfo.carinfo, hotelInfo.shataninfo, Day, jobNumber, reportDay, now.ToString("yyyy-MM-dd HH:mm:ss"), now.Ticks);
+        DateTime now = DateTime.Now;
+        StringBuilder sb = new StringBuilder();
+        sb.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<hotelfile>\n");
+        sb.AppendFormat("<hotel name=\"{0}\" level=\"{1}\" money=\"{2}\" shengwang=\"{3}\" keliu=\"{4}\" car=\"{5}\" shatan=\"{6}\" day=\"{7}\" jobnumber=\"{8}\" reportday=\"{9}\" time=\"{10}\" timelong=\"{11}\" />\n",
+            SecurityElement.Escape(hotelInfo.name), hotelInfo.level, hotelInfo.money, hotelInfo.shengwang, hotelInfo.keliuAddRate,
+            hotelInfo.carinfo, hotelInfo.shataninfo, Day, jobNumber, reportDay, now.ToString("yyyy-MM-dd HH:mm:ss"), now.Ticks);
 
-            sb.Append("<deplist>");
-            foreach (DepInfo info in depList)
-            {
-                sb.Append("\n").Append(info.Save());
-            }
-            sb.Append("\n</deplist>\n<roomlist>");
-            foreach (RoomInfo info in roomList)
-            {
-                sb.Append("\n").Append(info.Save());
-            }
-            sb.Append("\n</roomlist>\n");
-            sb.Append(ZhaoPinManager.Save()).Append("\n");
-            sb.Append(GameEventM.Save()).Append("\n");
-
-            sb.Append("<reportlist>");
-            foreach (string str in reportList)
-            {
-                sb.AppendFormat("\n<report>{0}</report>", SecurityElement.Escape(str));
-            }
-            sb.Append("\n</reportlist>\n<linechatlist>");
-            foreach (LineChatinfo info in lineChatList)
-            {
-                StringBuilder points = new StringBuilder();
-                for (int i = 0; i < info.count; i++)
-                {
-                    points.AppendFormat("{0}{1},{2}", i == 0 ? string.Empty : ";", info.vec[i].x, info.vec[i].y);
-                }
-                sb.AppendFormat("\n<linechat>{0}</linechat>", points);
-            }
-            sb.Append("\n</linechatlist>\n</hotelfile>\n");
-            File.WriteAllText(GetFilePath(index), sb.ToString(), new UTF8Encoding(false));
-        }
-        finally
+        sb.Append("<deplist>");
+        foreach (DepInfo info in depList)
         {
-            CultureInfo.CurrentCulture = culture;
+            sb.Append("\n").Append(info.Save());
         }
+        sb.Append("\n</deplist>\n<roomlist>");
+        foreach (RoomInfo info in roomList)
+        {
+            sb.Append("\n").Append(info.Save());
+        }
+        sb.Append("\n</roomlist>\n");
+        sb.Append(ZhaoPinManager.Save()).Append("\n");
+        sb.Append(GameEventM.Save()).Append("\n");
+
+        sb.Append("<reportlist>");
+        foreach (string str in reportList)
+        {
+            sb.AppendFormat("\n<report>{0}</report>", SecurityElement.Escape(str));
+        }
+        sb.Append("\n</reportlist>\n<linechatlist>");
+        foreach (LineChatinfo info in lineChatList)
+        {
+            StringBuilder points = new StringBuilder();
+            for (int i = 0; i < info.count; i++)
+            {
+                points.AppendFormat("{0}{1},{2}", i == 0 ? string.Empty : ";", info.vec[i].x, info.vec[i].y);
+            }
+            sb.AppendFormat("\n<linechat>{0}</linechat>", points);
+        }
+        sb.Append("\n</linechatlist>\n</hotelfile>\n");
+        File.WriteAllText(GetFilePath(index), sb.ToString(), new UTF8Encoding(false));
         SaveChengJiu();
     }
 
     public void OpenFile(int index)
     {
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        try
+        XmlDocument doc = new XmlDocument();
+        doc.Load(GetFilePath(index));
+        XmlElement root = doc.DocumentElement;
+
+        XmlElement hotelElm = (XmlElement)root.SelectSingleNode("hotel");
+        hotelInfo = new HotelInfo();
+        hotelInfo.name = hotelElm.GetAttribute("name");
+        hotelInfo.level = int.Parse(hotelElm.GetAttribute("level"));
+        hotelInfo.money = long.Parse(hotelElm.GetAttribute("money"));
+        hotelInfo.shengwang = int.Parse(hotelElm.GetAttribute("shengwang"));
+        hotelInfo.keliuAddRate = float.Parse(hotelElm.GetAttribute("keliu"));
+        hotelInfo.carinfo = hotelElm.GetAttribute("car");
+        hotelInfo.shataninfo = hotelElm.GetAttribute("shatan");
+        Day = int.Parse(hotelElm.GetAttribute("day"));
+        jobNumber = int.Parse(hotelElm.GetAttribute("jobnumber"));
+        reportDay = int.Parse(hotelElm.GetAttribute("reportday"));
+        dayKeLiuRate = 0;
+        todayIncome = 0;
+
+        //部门和房间的Open不读自己的类型:按type找到对应的那个
+        CreateDepAndRoom();
+        foreach (XmlElement elm in root.SelectSingleNode("deplist").ChildNodes)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(GetFilePath(index));
-            XmlElement root = doc.DocumentElement;
-
-            XmlElement hotelElm = (XmlElement)root.SelectSingleNode("hotel");
-            hotelInfo = new HotelInfo();
-            hotelInfo.name = hotelElm.GetAttribute("name");
-            hotelInfo.level = int.Parse(hotelElm.GetAttribute("level"));
-            hotelInfo.money = long.Parse(hotelElm.GetAttribute("money"));
-            hotelInfo.shengwang = int.Parse(hotelElm.GetAttribute("shengwang"));
-            hotelInfo.keliuAddRate = float.Parse(hotelElm.GetAttribute("keliu"));
-            hotelInfo.carinfo = hotelElm.GetAttribute("car");
-            hotelInfo.shataninfo = hotelElm.GetAttribute("shatan");
-            Day = int.Parse(hotelElm.GetAttribute("day"));
-            jobNumber = int.Parse(hotelElm.GetAttribute("jobnumber"));
-            reportDay = int.Parse(hotelElm.GetAttribute("reportday"));
-            dayKeLiuRate = 0;
-            todayIncome = 0;
-
-            //部门和房间的Open不读自己的类型:按type找到对应的那个
-            CreateDepAndRoom();
-            foreach (XmlElement elm in root.SelectSingleNode("deplist").ChildNodes)
-            {
-                DepInfo info = GetDepartInfo((DepType)int.Parse(elm.GetAttribute("type")));
-                info.Open(elm);
-            }
-            foreach (XmlElement elm in root.SelectSingleNode("roomlist").ChildNodes)
-            {
-                RoomInfo info = GetRoomInfo((RoomType)int.Parse(elm.GetAttribute("type")));
-                info.Open(elm);
-            }
-            ZhaoPinManager.Open((XmlElement)root.SelectSingleNode("zhaopinlist"));
-            GameEventM.Open((XmlElement)root.SelectSingleNode("gameeventlist"));
-
-            reportList.Clear();
-            foreach (XmlElement elm in root.SelectSingleNode("reportlist").ChildNodes)
-            {
-                reportList.Add(elm.InnerText);
-            }
-            isNeedTimeReport = reportDay != Day;
-
-            InitLineChat();
-            XmlNodeList chatNodes = root.SelectSingleNode("linechatlist").ChildNodes;
-            for (int i = 0; i < chatNodes.Count && i < lineChatList.Count; i++)
-            {
-                LineChatinfo info = lineChatList[i];
-                string points = chatNodes[i].InnerText;
-                if (points == string.Empty)
-                {
-                    continue;
-                }
-                foreach (string point in points.Split(';'))
-                {
-                    string[] xy = point.Split(',');
-                    info.vec[info.count] = new Vector2(float.Parse(xy[0]), float.Parse(xy[1]));
-                    info.count++;
-                }
-            }
+            DepInfo info = GetDepartInfo((DepType)int.Parse(elm.GetAttribute("type")));
+            info.Open(elm);
         }
-        finally
+        foreach (XmlElement elm in root.SelectSingleNode("roomlist").ChildNodes)
         {
-            CultureInfo.CurrentCulture = culture;
+            RoomInfo info = GetRoomInfo((RoomType)int.Parse(elm.GetAttribute("type")));
+            info.Open(elm);
+        }
+        ZhaoPinManager.Open((XmlElement)root.SelectSingleNode("zhaopinlist"));
+        GameEventM.Open((XmlElement)root.SelectSingleNode("gameeventlist"));
+
+        reportList.Clear();
+        foreach (XmlElement elm in root.SelectSingleNode("reportlist").ChildNodes)
+        {
+            reportList.Add(elm.InnerText);
+        }
+        isNeedTimeReport = reportDay != Day;
+
+        InitLineChat();
+        XmlNodeList chatNodes = root.SelectSingleNode("linechatlist").ChildNodes;
+        for (int i = 0; i < chatNodes.Count && i < lineChatList.Count; i++)
+        {
+            LineChatinfo info = lineChatList[i];
+            string points = chatNodes[i].InnerText;
+            if (points == string.Empty)
+            {
+                continue;
+            }
+            foreach (string point in points.Split(';'))
+            {
+                string[] xy = point.Split(',');
+                info.vec[info.count] = new Vector2(float.Parse(xy[0]), float.Parse(xy[1]));
+                info.count++;
+            }
         }
     }
 
@@ -830,26 +803,17 @@ public class GameDataManager : MonoBehaviour
             info.IsNull = true;
             return;
         }
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        try
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(path);
-            XmlElement hotelElm = (XmlElement)doc.DocumentElement.SelectSingleNode("hotel");
-            info.hotleName = hotelElm.GetAttribute("name");
-            info.lvl = int.Parse(hotelElm.GetAttribute("level"));
-            info.money = long.Parse(hotelElm.GetAttribute("money"));
-            info.shengwang = int.Parse(hotelElm.GetAttribute("shengwang"));
-            info.day = int.Parse(hotelElm.GetAttribute("day"));
-            info.time = hotelElm.GetAttribute("time");
-            info.timeLong = long.Parse(hotelElm.GetAttribute("timelong"));
-            info.IsNull = false;
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = culture;
-        }
+        XmlDocument doc = new XmlDocument();
+        doc.Load(path);
+        XmlElement hotelElm = (XmlElement)doc.DocumentElement.SelectSingleNode("hotel");
+        info.hotleName = hotelElm.GetAttribute("name");
+        info.lvl = int.Parse(hotelElm.GetAttribute("level"));
+        info.money = long.Parse(hotelElm.GetAttribute("money"));
+        info.shengwang = int.Parse(hotelElm.GetAttribute("shengwang"));
+        info.day = int.Parse(hotelElm.GetAttribute("day"));
+        info.time = hotelElm.GetAttribute("time");
+        info.timeLong = long.Parse(hotelElm.GetAttribute("timelong"));
+        info.IsNull = false;
     }
     #endregion
 }

@@ -353,12 +353,12 @@ public class YanChangHuiEvent : GameEvent
     protected int BoxClick2(int type)
     {
         Game.GameDataManager.AddKeLiuLiangRate(2);
-        IsDone = true;
         return 0;
     }
 
     protected int BoxClick3(int type)
     {
+        IsDone = true;
         return 0;
     }
 }
