@@ -154,13 +154,21 @@ public class HostSession
                 {
                     continue;
                 }
+                object[] args;
+                try
+                {
+                    args = argument == null ? null : new object[] { Convert(argument, m.GetParameters()[0].ParameterType) };
+                }
+                catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is InvalidCastException)
+                {
+                    return "not a " + m.GetParameters()[0].ParameterType.Name + " argument for " + handler + ": " + argument;
+                }
                 EventSystem.current.SetSelectedGameObject(go);
                 Toggle toggle = sel as Toggle;
                 if (toggle != null)
                 {
                     toggle.isOn = !toggle.isOn;
                 }
-                object[] args = argument == null ? null : new object[] { Convert(argument, m.GetParameters()[0].ParameterType) };
                 Engine.Invoke(m, c, args);
                 return null;
             }

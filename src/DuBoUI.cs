@@ -128,7 +128,7 @@ public class DuBoUI : MonoBehaviour , IUIManager
     void BeginRandom()
     {
         int setPoint = GetSetPoint();
-        UnityEngine.Random.InitState(System.DateTime.Now.Second);
+        UnityEngine.Random.InitState((int)System.DateTime.Now.Ticks);
         int random = UnityEngine.Random.Range(1, 7);
 
         randomPoint = random;
@@ -142,7 +142,7 @@ public class DuBoUI : MonoBehaviour , IUIManager
         if(playstate == DuBoState.DuBoState_ing)
         {
             //骰子动效
-            curStep += 0.02f;
+            curStep += Time.deltaTime;
             if(0 < randomSize && stepTime <= curStep)
             {
                 curStep = 0;

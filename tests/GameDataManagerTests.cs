@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +60,33 @@ public class GameDataManagerTests
             Assert.False(G.GetRoomInfo(RoomType.RoomType_dachuangfang).IsOpen);
             Assert.Equal(20, G.GetTotalRoomCount());
             p.PlayToHiring(day + 3);
+        }
+    }
+
+    // 系统用逗号作小数点时存档再读回: 各天入住率的小数不丢
+    [Fact]
+    public void SaveOnACommaDecimalSystemLoadsTheSameRoomRates()
+    {
+        using (Play p = new Play())
+        {
+            p.NewGame();
+            foreach (DepType dep in JobsEventsTests.BaseDeps)
+            {
+                JobsEventsTests.Hire(dep, 60);
+            }
+            p.Run("click Game/funcUI/ui/content/run RunClick");
+            p.PlayTo(8);
+            RoomInfo room = G.GetRoomInfo(RoomType.RoomType_biaozhunjian);
+            float[] rates = Enumerable.Range(1, 30).Select(room.GetUseRoomRateByDay).ToArray();
+            Assert.Contains(rates, r => r != (int)r);
+
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            p.Run("click Game/funcUI/ui/content/run RunClick", "click Game/funcUI SaveFileClick",
+                "click \"Game/savefileUI/Scroll View/content/1\" ClickEvent 0", "click Game/savefileUI BackClick");
+            p.Run("click Game/funcUI FetchFileClick", "click \"Game/savefileUI/Scroll View/content/1\" ClickEvent 0",
+                "click Game/popBox/plane/btnlist/0 BtnClickEvent 0");
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            Assert.Equal(rates, Enumerable.Range(1, 30).Select(G.GetRoomInfo(RoomType.RoomType_biaozhunjian).GetUseRoomRateByDay));
         }
     }
 

@@ -9,7 +9,7 @@ using Xunit;
 public class JobsEventsTests
 {
     static GameDataManager G { get { return Game.GameDataManager; } }
-    static readonly DepType[] BaseDeps = { DepType.DepType_xingzheng, DepType.DepType_caiwu, DepType.DepType_gongcheng, DepType.DepType_kefang };
+    internal static readonly DepType[] BaseDeps = { DepType.DepType_xingzheng, DepType.DepType_caiwu, DepType.DepType_gongcheng, DepType.DepType_kefang };
     // 弹框出现前一帧的资金、声望; 上次点按钮花的钱、声望变化
     static long moneyBefore;
     static int swBefore;
@@ -161,7 +161,7 @@ public class JobsEventsTests
     }
 
     // 按存档的格式读入一名员工再录用
-    static PeopleInfo Hire(DepType dep, int ability, int age = 30, bool sex = false, int loyal = 100, int birthday = 200)
+    internal static PeopleInfo Hire(DepType dep, int ability, int age = 30, bool sex = false, int loyal = 100, int birthday = 200)
     {
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(string.Format("<people jobnumber=\"0\" surname=\"1\" name=\"1\" sex=\"{0}\" age=\"{1}\" birthday=\"{2}\" deptype=\"{3}\" xueli=\"0\" zhaopintype=\"0\" basewages=\"3000\" upgradewages=\"0\" jianlitime=\"0\" jianlitouttime=\"0\" entrytime=\"0\" ability=\"{4}\" loyal=\"{5}\" />",

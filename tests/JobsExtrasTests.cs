@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -189,7 +188,7 @@ public class JobsExtrasTests
         return rolled;
     }
 
-    // 骰子随当前秒数落点: 同一秒内再掷一次落在同一点, 据此押中一次, 押错一次; 掷骰次数记进成就进度
+    // 骰子落点随机: 押中赢四倍, 押错输掉押注; 掷骰次数记进成就进度
     [Fact]
     public void DiceRollPlaysOverFramesChosenPointWinsFourTimesAnotherLoses()
     {
@@ -201,18 +200,9 @@ public class JobsExtrasTests
             int rolls = 0;
             for (int i = 0; seen.Count < 2; i++)
             {
-                Assert.True(i < 30);
-                int second = DateTime.Now.Second;
-                int first = Roll(p, 1, 100000);
-                int point = first == 1 ? 2 : first;
-                int next = Roll(p, point, 50000);
-                rolls += 2;
-                if (second == DateTime.Now.Second)
-                {
-                    Assert.Equal(first, next);
-                    seen.Add(first == 1);
-                    seen.Add(next == point);
-                }
+                Assert.True(i < 100);
+                seen.Add(Roll(p, 1, 10000) == 1);
+                rolls++;
             }
             string screen = p.Run("click Game/duboUI/cancleBtn BtnClick 1");
             Assert.DoesNotContain("Game/duboUI [DuBoUI]", screen);

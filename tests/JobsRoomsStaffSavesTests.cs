@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -250,6 +251,30 @@ public class JobsRoomsStaffSavesTests
     }
 
     // 解雇列表: 按能力升/降序, 按入职先后/后先; 去掉"男"只剩女员工(Sex为true), 两个都去掉就没人
+    // 餐饮部每天的营业额随员工总能力与当天入住间数之比上涨, 不足整倍的部分也算
+    [Fact]
+    public void DiningIncomeGrowsWithStaffAbilityShortOfAWholeMultipleOfTheGuests()
+    {
+        using (Play p = new Play())
+        {
+            p.NewGame();
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<room isopen=\"1\" pay=\"0\" income=\"0\" level=\"1\" roomcount=\"20\" upgradetime=\"0\" expandtime=\"0\" expandcount=\"0\"><useroomrate>1</useroomrate></room>");
+            G.GetRoomInfo(RoomType.RoomType_biaozhunjian).Open(doc.DocumentElement);
+            DepInfo canyin = G.GetDepartInfo(DepType.DepType_canyin);
+            canyin.IsOpen = true;
+            JobsEventsTests.Hire(DepType.DepType_canyin, 20);
+            Random.InitState(5);
+            canyin.DailySettlement();
+            long one = canyin.MonthIncome;
+            JobsEventsTests.Hire(DepType.DepType_canyin, 19);
+            canyin.MonthBeinInit();
+            Random.InitState(5);
+            canyin.DailySettlement();
+            Assert.True(0 < one && one * 5 < canyin.MonthIncome);
+        }
+    }
+
     [Fact]
     public void FireListSortsByAbilityOrEntryAndFiltersBySex()
     {

@@ -58,7 +58,7 @@ public class JobsStartDaysTests
         }
     }
 
-    // 2. 新游戏: 空名字不接受, 随机取名, 引号尖括号&换成？, 确定后进入酒店界面, 报告以开业开头
+    // 2. 新游戏: 按钮参数不是数字时主机只报错, 空名字不接受, 随机取名, 引号尖括号&换成？, 确定后进入酒店界面, 报告以开业开头
     [Fact]
     public void NewGameWantsANameThenOpensTheHotelWithItsOpeningReported()
     {
@@ -67,6 +67,7 @@ public class JobsStartDaysTests
             p.Run("click MainUI Begin", "click Game/inputUI/plane/btnlist/1 BtnClickEvent 1");
             Assert.Equal(new string[] { "mainUI" }, Panels(p.Session.Screen()));
             p.Run("click MainUI Begin");
+            Assert.Contains("\n! not a Int32 argument for BtnClickEvent: x\n", p.Session.Run("click Game/inputUI/plane/btnlist/0 BtnClickEvent x"));
             string screen = p.Run("click Game/inputUI/plane/btnlist/0 BtnClickEvent 0");
             Assert.Contains("inputUI", Panels(screen));
             Assert.DoesNotContain("funcUI", Panels(screen));
@@ -97,13 +98,13 @@ public class JobsStartDaysTests
         using (Play p = new Play())
         {
             p.NewGame();
-            // 一星级最多2倍速; 1倍速一天约40帧, 2倍速约20帧
+            // 一星级最多2倍速; 1倍速一天约20帧, 2倍速约10帧
             Assert.Contains("sudu/Text: 1.5倍速", p.Run("click Game/funcUI/ui/content/sudu SuDuClick"));
             Assert.Contains("sudu/Text: 2倍速", p.Run("click Game/funcUI/ui/content/sudu SuDuClick"));
             Assert.Contains("run/Text: 暂停运营", p.Run("click Game/funcUI/ui/content/run RunClick"));
-            p.Run("frames 16");
+            p.Run("frames 8");
             Assert.Equal(1, G.Day);
-            string screen = p.Run("frames 8");
+            string screen = p.Run("frames 6");
             Assert.Contains("Game/funcUI/top/time: 第1年1月2日 第2天", screen);
             Assert.Contains("Game/funcUI/top/week: 星期二", screen);
             Assert.DoesNotContain("top/pause", screen);

@@ -54,7 +54,7 @@ public class TurnBased : MonoBehaviour, IGameManager
         Game.GameDataManager.ChengJiuM.UpdatePlayAdsCD(Time.deltaTime);
         if (IsPause)
         {
-            pauseStep += Speed * 0.01f;
+            pauseStep += Speed * Time.deltaTime;
             if (stepTime <= pauseStep)
             {
                 Game.Instance.PauseDay();
@@ -64,7 +64,7 @@ public class TurnBased : MonoBehaviour, IGameManager
             return;
         }
 
-        curStep += Speed * 0.01f;
+        curStep += Speed * Time.deltaTime;
         if (stepTime <= curStep)
         {
             if (GameEventUpdate())

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Xml;
 
@@ -165,7 +166,7 @@ public class RoomInfo : CellDataInfo
             {
                 if ((curTimeInfo.month == 2 && curTimeInfo.day == 14) ||
                     (curTimeInfo.month == 7 && curTimeInfo.day == 7))
-                    addRate = 1.0f;
+                    addRate += 1.0f;
             }
             
             float roomLiuLiang = Game.GameDataManager.GetExternKeLiuLiangRate();
@@ -229,11 +230,11 @@ public class RoomInfo : CellDataInfo
         {
             if (i < userCount - 1)
             {
-                str1 = string.Format("{0}{1},", str1, useRoomRate[i]);
+                str1 = string.Format(CultureInfo.InvariantCulture, "{0}{1},", str1, useRoomRate[i]);
             }
             else
             {
-                str1 = string.Format("{0}{1}</useroomrate>", str1, useRoomRate[i]);
+                str1 = string.Format(CultureInfo.InvariantCulture, "{0}{1}</useroomrate>", str1, useRoomRate[i]);
             }
         }
 
@@ -265,7 +266,7 @@ public class RoomInfo : CellDataInfo
 
             if (i < totalCount)
             {
-                useRoomRate[i] = float.Parse(strs[i]);
+                useRoomRate[i] = float.Parse(strs[i], CultureInfo.InvariantCulture);
             }
             
         }

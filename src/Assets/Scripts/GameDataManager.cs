@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Security;
 using System.Text;
@@ -723,7 +724,7 @@ public class GameDataManager : MonoBehaviour
             StringBuilder points = new StringBuilder();
             for (int i = 0; i < info.count; i++)
             {
-                points.AppendFormat("{0}{1},{2}", i == 0 ? string.Empty : ";", info.vec[i].x, info.vec[i].y);
+                points.AppendFormat(CultureInfo.InvariantCulture, "{0}{1},{2}", i == 0 ? string.Empty : ";", info.vec[i].x, info.vec[i].y);
             }
             sb.AppendFormat("\n<linechat>{0}</linechat>", points);
         }
@@ -788,7 +789,7 @@ public class GameDataManager : MonoBehaviour
             foreach (string point in points.Split(';'))
             {
                 string[] xy = point.Split(',');
-                info.vec[info.count] = new Vector2(float.Parse(xy[0]), float.Parse(xy[1]));
+                info.vec[info.count] = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
                 info.count++;
             }
         }

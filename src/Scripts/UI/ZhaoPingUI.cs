@@ -191,7 +191,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 			int allPrice = 0;
 			for(int i=0;i<count; i++){
 				PeopleInfo peopleInfo = cellDataList[i]  as PeopleInfo;
-				if (peopleInfo.ZhaoPinType == ZhaoPingType.ZhaoPingType_lietou){
+				if (peopleInfo.ZhaoPinType == ZhaoPingType.ZhaoPingType_lietou && !peopleInfo.IsOutTime()){
 					allPrice+=(int)(peopleInfo.GetWages()*cost);
 				}
 			}
@@ -645,7 +645,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 					string str= string.Format(LgManager.GetLgById(71), curpeopleInfo.GetName());
 					Game.Instance.LogTextUI.Show(str, LogType.LogType_good);
 					string logStr= string.Format(LgManager.GetLgById(178), curpeopleInfo.GetName(), zpInfo.GetName());
-					Game.GameDataManager.AddReport(str);
+					Game.GameDataManager.AddReport(logStr);
 				}else{
 					Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
 					return 1;

@@ -276,7 +276,7 @@ public class DepInfo : CellDataInfo
                         int discont = roomInfo.Price;
                         float u = GlobaleData.NormalRand(bilv, 0.1f);
                         u = Mathf.Max(u, 0);
-                        money += tu * discont * bilv;
+                        money += tu * discont * u;
                     }
                 }
             }
@@ -285,7 +285,7 @@ public class DepInfo : CellDataInfo
                 float max = 1;
                 float d2 = GlobaleData.LinearFunc(1, 2, 0.3f, 0.4f, Level);
                 d2 = Mathf.Min(max, d2);
-                float d3 = totalAbility / todayTotal;
+                float d3 = (float)totalAbility / todayTotal;
                 float min = 0.02f;
                 float max2 = 1.5f;
                 float tu = GlobaleData.LinearFunc(1, 10, min, 1, d3);

@@ -219,7 +219,7 @@ public static class GlobaleData
         {
             return u;
         }
-        float x = UnityEngine.Random.Range(0f, 1f);
+        float x = UnityEngine.Random.Range(Mathf.Epsilon, 1f);
         float y = UnityEngine.Random.Range(0f, 1f);
         float z = Mathf.Sqrt(-2 * Mathf.Log(x)) * Mathf.Sin(2 * Mathf.PI * y);
         float returnValue = u + d * z;
