@@ -198,11 +198,10 @@ public class JobsExtrasTests
             p.Run("click Game/zichanUI DuBoClick 0");
             HashSet<bool> seen = new HashSet<bool>();
             int rolls = 0;
-            for (int i = 0; seen.Count < 2; i++)
+            for (; seen.Count < 2; rolls++)
             {
-                Assert.True(i < 100);
+                Assert.True(rolls < 100);
                 seen.Add(Roll(p, 1, 10000) == 1);
-                rolls++;
             }
             string screen = p.Run("click Game/duboUI/cancleBtn BtnClick 1");
             Assert.DoesNotContain("Game/duboUI [DuBoUI]", screen);

@@ -250,7 +250,6 @@ public class JobsRoomsStaffSavesTests
         }
     }
 
-    // 解雇列表: 按能力升/降序, 按入职先后/后先; 去掉"男"只剩女员工(Sex为true), 两个都去掉就没人
     // 餐饮部每天的营业额随员工总能力与当天入住间数之比上涨, 不足整倍的部分也算
     [Fact]
     public void DiningIncomeGrowsWithStaffAbilityShortOfAWholeMultipleOfTheGuests()
@@ -275,6 +274,7 @@ public class JobsRoomsStaffSavesTests
         }
     }
 
+    // 解雇列表: 按能力升/降序, 按入职先后/后先; 去掉"男"只剩女员工(Sex为true), 两个都去掉就没人
     [Fact]
     public void FireListSortsByAbilityOrEntryAndFiltersBySex()
     {
