@@ -11,7 +11,6 @@ public class Game : MonoBehaviour
 {
 
 	public static Game Instance;
-	public static class GameManager { public static Game Instance { get { return Game.Instance; } } }
 	//存储游戏公共数据
 	public static GameDataManager GameDataManager { get; private set; }
 	//存储回合制生成系统

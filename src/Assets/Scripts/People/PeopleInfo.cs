@@ -5,7 +5,6 @@ using System;
 
 public class PeopleInfo : CellDataInfo
 {
-    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     private float growthFactor = 0;
     public int Loyal { get; set; } //忠诚度
 
@@ -46,7 +45,7 @@ public class PeopleInfo : CellDataInfo
     //按月结工资
     public int GetMonthWages()
     {
-        int NowDay = GameDataManager.Day;
+        int NowDay = Game.GameDataManager.Day;
         int Day = NowDay - EntryTime + 1;
         int wages = GetWages();
         if (Day / 30 != 0)
@@ -67,7 +66,7 @@ public class PeopleInfo : CellDataInfo
     public int GetJianLiHaveTime()
     {
         int old = JianLiTime;
-        int nowDay = GameDataManager.Day;
+        int nowDay = Game.GameDataManager.Day;
         int day = nowDay - old;
         return day;
     }
@@ -85,7 +84,7 @@ public class PeopleInfo : CellDataInfo
     public int EntryTime { get; private set; } //入职时间
     public void EntryEvent(DepInfo info)
     {
-        EntryTime = GameDataManager.Day;
+        EntryTime = Game.GameDataManager.Day;
         string log = string.Format("员工{0} 入职{1} ,时间{2}", GetName(), info.GetName(), EntryTime);
         Debug.Log(log);
     }
@@ -94,7 +93,7 @@ public class PeopleInfo : CellDataInfo
     //入职时间 -年
     public int EntryYear()
     {
-        int nowDay = GameDataManager.Day;
+        int nowDay = Game.GameDataManager.Day;
         int day = nowDay - EntryTime + 1;
         int year = day / 360;
         return year;
@@ -102,7 +101,7 @@ public class PeopleInfo : CellDataInfo
 
     public int EntryMonth()
     {
-        int nowDay = GameDataManager.Day;
+        int nowDay = Game.GameDataManager.Day;
         int day = nowDay - EntryTime + 1;
         int month = day / 30;
         return month;
@@ -162,7 +161,7 @@ public class PeopleInfo : CellDataInfo
     public float Ability { get; private set; }
     void EntryOneYearEvent()
     {
-        DepInfo info = GameDataManager.GetDepartInfo(DepType);
+        DepInfo info = Game.GameDataManager.GetDepartInfo(DepType);
         GrowthWages = GrowthWages + info.GetUpgradeWages();
         Debug.Log(GetName() + ":入职满一年");
     }
@@ -318,8 +317,8 @@ public class PeopleInfo : CellDataInfo
         }
 
         //时间设置
-        int lever = GameDataManager.HotelLvl;
-        JianLiTime = GameDataManager.Day;
+        int lever = Game.GameDataManager.HotelLvl;
+        JianLiTime = Game.GameDataManager.Day;
         //时间期限
         //超过截止时间后清空
         int rand1 = UnityEngine.Random.Range(1, 40);
@@ -430,7 +429,7 @@ public class PeopleInfo : CellDataInfo
 
     public override void DailySettlement()
     {
-        int nowDay = GameDataManager.Day;
+        int nowDay = Game.GameDataManager.Day;
 
         int day = nowDay - EntryTime + 1;
         int year = day / 360;

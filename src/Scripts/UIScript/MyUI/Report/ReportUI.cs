@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 public class ReportUI : MonoBehaviour,IUIManager
 {
-    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     private Text titleText;
     [SerializeField]
     private Text desText;
@@ -69,7 +68,7 @@ public class ReportUI : MonoBehaviour,IUIManager
     }
     private int InintData()
     {
-        List<string> reportList = GameDataManager.GetReportStr();
+        List<string> reportList = Game.GameDataManager.GetReportStr();
         //先计算出自适应的
         posyList.Clear();
         int size = reportList.Count;
@@ -108,7 +107,7 @@ public class ReportUI : MonoBehaviour,IUIManager
         HideAllCell();
         float top = -y;
         float bottom = top - _scroviewRect.rect.height;
-        List<string> reportList = GameDataManager.GetReportStr();
+        List<string> reportList = Game.GameDataManager.GetReportStr();
         int size = reportList.Count;
         int startIndex = 0;//要显示的开始索引
         //顶部的索引，出列表的索引  list[0,1,2,3,4,5,6,7,8]
@@ -155,6 +154,6 @@ public class ReportUI : MonoBehaviour,IUIManager
     {
         Hide();
         //解除暂停
-        Game.GameManager.Instance.ResumePause();
+        Game.Instance.ResumePause();
     }
 }

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 public class RoomUI : MonoBehaviour,IUIManager
 {
-    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     Text roomNumText;
     int curType = 0;
     RoomInfo curRoomInfo;
@@ -67,7 +66,7 @@ public class RoomUI : MonoBehaviour,IUIManager
     }
     public void UpdateRoomNum()
     {
-        int tol = GameDataManager.GetTotalRoomCount();
+        int tol = Game.GameDataManager.GetTotalRoomCount();
         string roomformat = LgManager.GetLgById(46);
         string numStr = string.Format(roomformat, LgManager.GetLgById(202), tol);
         roomNumText.text = numStr;
@@ -81,7 +80,7 @@ public class RoomUI : MonoBehaviour,IUIManager
     void UpdateList()
     {
         List<CellDataInfo> list;
-        GameDataManager.GetRoomList(out list);
+        Game.GameDataManager.GetRoomList(out list);
         scroViewList.UpdateShow(list);
         UpdateRoomNum();
     }
@@ -95,9 +94,9 @@ public class RoomUI : MonoBehaviour,IUIManager
     {
         if (info.asdState == AdsState.AdsState_playOk)
         {
-            Game.GameManager.Instance.PopBox.Hide();
-            GameDataManager.ChengJiuM.AddPlayAdsCD();
-            GameDataManager.ChengJiuM.AddPalyAdsCount();
+            Game.Instance.PopBox.Hide();
+            Game.GameDataManager.ChengJiuM.AddPlayAdsCD();
+            Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
             ExpandEvent(true);
         }
     }
@@ -105,9 +104,9 @@ public class RoomUI : MonoBehaviour,IUIManager
     {
         if (info.asdState == AdsState.AdsState_playOk)
         {
-            Game.GameManager.Instance.PopBox.Hide();
-            GameDataManager.ChengJiuM.AddPlayAdsCD();
-            GameDataManager.ChengJiuM.AddPalyAdsCount();
+            Game.Instance.PopBox.Hide();
+            Game.GameDataManager.ChengJiuM.AddPlayAdsCD();
+            Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
             UpgradeEvent(true);
         }
     }
@@ -116,15 +115,15 @@ public class RoomUI : MonoBehaviour,IUIManager
         RoomInfo selectRoom = curRoomInfo;
         int count = 0;
         int cost = 0;
-        int num = Game.GameManager.Instance.PopBox.GetCurNum();
+        int num = Game.Instance.PopBox.GetCurNum();
         selectRoom.GetExpandFinalCost(ref count, ref cost, num);
         if (isPlayAds)//看广告减半
         {
             cost = (int)(cost * 0.5f);
             cost = Mathf.Max(1, cost);
         }
-        GameDataManager.DeductMoney2(count);
-        Game.GameManager.Instance.LogTextUI.Show(LgManager.GetLgById(74), LogType.LogType_good);
+        Game.GameDataManager.DeductMoney2(count);
+        Game.Instance.LogTextUI.Show(LgManager.GetLgById(74), LogType.LogType_good);
         selectRoom.BeginExpand(num, cost);
         UpdateList();
     }
@@ -134,8 +133,8 @@ public class RoomUI : MonoBehaviour,IUIManager
         int count = 0;
         int cost = 0;
         selectRoom.GetUpgradeFinalCost(ref count, ref cost);
-        GameDataManager.DeductMoney2(count);
-        Game.GameManager.Instance.LogTextUI.Show(LgManager.GetLgById(73), LogType.LogType_good);
+        Game.GameDataManager.DeductMoney2(count);
+        Game.Instance.LogTextUI.Show(LgManager.GetLgById(73), LogType.LogType_good);
         selectRoom.BeginUpgrade(isPlayAds);
         UpdateList();
     }
@@ -149,16 +148,16 @@ public class RoomUI : MonoBehaviour,IUIManager
                 int count = 0;
                 int cost = 0;
                 selectRoom.GetUpgradeFinalCost(ref count, ref cost);
-                long dollor = GameDataManager.HotelMoney;
+                long dollor = Game.GameDataManager.HotelMoney;
                 if (dollor < count)
                 {
-                    Game.GameManager.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
+                    Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
                     return 1;
                 }
 
                 if (nType == 0)
                 {
-                    if (!GameDataManager.ChengJiuM.IsCanPlayADs(true))
+                    if (!Game.GameDataManager.ChengJiuM.IsCanPlayADs(true))
                     {
                         return 1;
                     }
@@ -179,17 +178,17 @@ public class RoomUI : MonoBehaviour,IUIManager
             {
                 int count = 0;
                 int cost = 0;
-                int num = Game.GameManager.Instance.PopBox.GetCurNum();
+                int num = Game.Instance.PopBox.GetCurNum();
                 selectRoom.GetExpandFinalCost(ref count, ref cost, num);
-                long dollor = GameDataManager.HotelMoney;
+                long dollor = Game.GameDataManager.HotelMoney;
                 if (dollor < count)
                 {
-                    Game.GameManager.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
+                    Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
                     return 1;
                 }
                 if (nType == 0)
                 {
-                    if (!GameDataManager.ChengJiuM.IsCanPlayADs(true))
+                    if (!Game.GameDataManager.ChengJiuM.IsCanPlayADs(true))
                     {
                         return 1;
                     }
@@ -230,7 +229,7 @@ public class RoomUI : MonoBehaviour,IUIManager
             info.isReport = false;
             info.isShowClose = true;
             info.onClickEvent = this.BoxClickCallBack;
-            Game.GameManager.Instance.PopBox.Show(info);
+            Game.Instance.PopBox.Show(info);
         }
         else if (curType == 1)
         {
@@ -251,7 +250,7 @@ public class RoomUI : MonoBehaviour,IUIManager
             info.isReport = false;
             info.onClickEvent = this.BoxClickCallBack;
             info.onNumClickEvent = this.ExpendNumClick;
-            Game.GameManager.Instance.PopBox.Show(info);
+            Game.Instance.PopBox.Show(info);
         }
         else if (curType == 2)
         {
@@ -259,7 +258,7 @@ public class RoomUI : MonoBehaviour,IUIManager
             string cFormat = LgManager.GetLgById(46);
             string nameStr = string.Format(cFormat, LgManager.GetLgById(0), selectRoom.GetName());
             msg = string.Format("<size=36>{0}</size>\n\n{1}\n\n({2})", nameStr, LgManager.GetRoomDes(selectRoom.RoomType), LgManager.GetLgById(72));
-            Game.GameManager.Instance.TipsUI.Show(string.Empty, msg);
+            Game.Instance.TipsUI.Show(string.Empty, msg);
         }
         else if (curType == 3)
         {
@@ -272,7 +271,7 @@ public class RoomUI : MonoBehaviour,IUIManager
             info.isReport = false;
             info.isShowClose = true;
             info.onClickEvent = this.UnLockPopBoxCLick;
-            Game.GameManager.Instance.PopBox.Show(info);
+            Game.Instance.PopBox.Show(info);
         }
     }
     private int UnLockPopBoxCLick(int type)
@@ -280,18 +279,18 @@ public class RoomUI : MonoBehaviour,IUIManager
         if (type == 0)
         {
             int cost = curRoomInfo.GetUnLockCost();
-            if (GameDataManager.DeductMoney(cost))
+            if (Game.GameDataManager.DeductMoney(cost))
             {
                 curRoomInfo.UnLockRoom();
                 string msg = string.Format(LgManager.GetLgById(144), curRoomInfo.GetName());
-                Game.GameManager.Instance.LogTextUI.Show(msg, LogType.LogType_good);
-                GameDataManager.AddReport(msg);
+                Game.Instance.LogTextUI.Show(msg, LogType.LogType_good);
+                Game.GameDataManager.AddReport(msg);
                 UpdateList();
             }
             else
             {
-                Game.GameManager.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
-                Game.GameManager.Instance.PopBox.ShowPoChan();
+                Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
+                Game.Instance.PopBox.ShowPoChan();
                 return 1;
             }
         }
@@ -309,13 +308,13 @@ public class RoomUI : MonoBehaviour,IUIManager
 
     private int ExpendNumClick(int num)
     {
-        Game.GameManager.Instance.PopBox.UpdateDes(GetExpendDes(num));
+        Game.Instance.PopBox.UpdateDes(GetExpendDes(num));
         return 0;
     }
     public void BackClick()
     {
         scroViewList.HideAllCell();
         Hide();
-        Game.GameManager.Instance.SetGameState(GameState.GameState_funcUI);
+        Game.Instance.SetGameState(GameState.GameState_funcUI);
     }
 }

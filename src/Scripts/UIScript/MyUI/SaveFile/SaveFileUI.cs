@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 public class SaveFileUI : MonoBehaviour,IUIManager
 {
-    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     FileInfo curFileInfo;
     SaveType savetype;
     ScroViewList scroViewList;
@@ -40,7 +39,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
         if (!data.IsNull)
         {
             string cFormat = LgManager.GetLgById(46);
-            string hName = GameDataManager.GetHotleName2(data.hotleName);
+            string hName = Game.GameDataManager.GetHotleName2(data.hotleName);
             hName = string.Format("<size=30>{0}</size>", hName);
             string hMoney = string.Format(cFormat, LgManager.GetLgById(19), LgManager.GetMoneyStr(data.money));
             string hLvl = string.Format(cFormat, LgManager.GetLgById(21), LgManager.GetHotelLvlStr(data.lvl));
@@ -89,14 +88,14 @@ public class SaveFileUI : MonoBehaviour,IUIManager
         info.isReport = false;
         info.isShowClose = true;
         info.onClickEvent = this.DelFileBox;
-        Game.GameManager.Instance.PopBox.Show(info);
+        Game.Instance.PopBox.Show(info);
     }
 
     private int DelFileBox(int type)
     {
         if(type == 0)
         {
-            GameDataManager.DeleteFile(curFileInfo.Index);
+            Game.GameDataManager.DeleteFile(curFileInfo.Index);
             UpdateList();
         }
         return 0;
@@ -131,7 +130,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
     void InitDataList(List<CellDataInfo> list)
     {
         FileInfo newFile = null;
-        int fileCount = GameDataManager.GetFileCount();
+        int fileCount = Game.GameDataManager.GetFileCount();
         int maxFile = 20;//直接写
         //添加自动存档点
         for (int i=0;i<fileCount;i++)
@@ -140,7 +139,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
             info.Index = i;
             info.isNew = false;
             info.isUnLock = true;
-            GameDataManager.OpenFileHeader(info);
+            Game.GameDataManager.OpenFileHeader(info);
             list.Add(info);
             if (!info.IsNull)
             {
@@ -176,7 +175,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
     {
         Hide();
         //解除暂停
-        Game.GameManager.Instance.ResumePause();
+        Game.Instance.ResumePause();
     }
     public void UnlockClick()
     {
@@ -187,7 +186,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
         info.isReport = false;
         info.isShowClose = true;
         info.onClickEvent = this.UnlockPopBoxClick;
-        Game.GameManager.Instance.PopBox.Show(info);
+        Game.Instance.PopBox.Show(info);
     }
 
     private int  UnlockPopBoxClick(int type)
@@ -207,9 +206,9 @@ public class SaveFileUI : MonoBehaviour,IUIManager
     {
         if (info.asdState == AdsState.AdsState_playOk)
         {
-            Game.GameManager.Instance.PopBox.Hide();
-            GameDataManager.AddFileCount();
-            GameDataManager.ChengJiuM.AddPalyAdsCount();
+            Game.Instance.PopBox.Hide();
+            Game.GameDataManager.AddFileCount();
+            Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
             UpdateList();
         }
     }
@@ -249,7 +248,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
                 info.isReport = false;
                 info.isShowClose = true;
                 info.onClickEvent = this.BoxCallBack;
-                Game.GameManager.Instance.PopBox.Show(info);
+                Game.Instance.PopBox.Show(info);
             }
             else
             {
@@ -274,7 +273,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
                 info.isReport = false;
                 info.isShowClose = true;
                 info.onClickEvent = this.BoxCallBack;
-                Game.GameManager.Instance.PopBox.Show(info);
+                Game.Instance.PopBox.Show(info);
             }
             else
             {
@@ -289,7 +288,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
         {
             if (savetype == SaveType.SaveType_Save)
             {
-                GameDataManager.SaveFile(curFileInfo.Index);
+                Game.GameDataManager.SaveFile(curFileInfo.Index);
                 UpdateList();
             }
             else
@@ -297,7 +296,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
                 if(!curFileInfo.IsNull)
                 {
                     Hide();
-                    Game.GameManager.Instance.LoadGame(curFileInfo.Index);
+                    Game.Instance.LoadGame(curFileInfo.Index);
                 }
             }
         }

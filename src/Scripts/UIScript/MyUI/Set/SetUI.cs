@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 public class SetUI : MonoBehaviour,IUIManager
 {
-    static GameDataManager GameDataManager { get { return Game.GameDataManager; } }
     private Text titleText;
     private Text desText;
     [SerializeField]
@@ -90,7 +89,7 @@ public class SetUI : MonoBehaviour,IUIManager
         info.isReport = false;
         info.isShowClose = true;
         info.onClickEvent = this.BackMain;
-        Game.GameManager.Instance.PopBox.Show(info);
+        Game.Instance.PopBox.Show(info);
     }
     public void EndGameClick()
     {
@@ -101,14 +100,14 @@ public class SetUI : MonoBehaviour,IUIManager
         info.isReport = false;
         info.isShowClose = true;
         info.onClickEvent = this.EndGame;
-        Game.GameManager.Instance.PopBox.Show(info);
+        Game.Instance.PopBox.Show(info);
     }
     public int BackMain(int type)
     {
         if (type == 0)
         {
-            GameDataManager.SaveGame();
-            Game.GameManager.Instance.BackToMainUI();
+            Game.GameDataManager.SaveGame();
+            Game.Instance.BackToMainUI();
         }
         return 0;
     }
@@ -116,7 +115,7 @@ public class SetUI : MonoBehaviour,IUIManager
     {
         if (type == 0)
         {
-            GameDataManager.SaveGame();
+            Game.GameDataManager.SaveGame();
             GlobaleData.QuitGame();
         }
         return 0;
@@ -125,7 +124,7 @@ public class SetUI : MonoBehaviour,IUIManager
     {
         //打开评论
         string url = "https://www.taptap.com/app/TAPTAP_APP_ID";
-        MyPlatformType platform = Game.GameManager.Instance.PlatformType;
+        MyPlatformType platform = Game.Instance.PlatformType;
         if(platform == MyPlatformType.Platform_Ios)
         {
             url = "https://apps.apple.com/app/idAPPSTORE_APP_ID";
