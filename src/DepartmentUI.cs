@@ -106,9 +106,9 @@ public class DepartmentUI : MonoBehaviour , IUIManager
         Button upgradeBtn = btnNode.transform.Find("btn1").GetComponent<Button>();
         int upState = mDepInfo.UpgradeTime;
         GlobaleData.UpdateBtnState(upgradeBtn, upState, 49, 50, false);
-        //查看技能按钮
-        Button skillBtn = btnNode.transform.Find("btn2").GetComponent<Button>();
-        GlobaleData.UpdateBtnState(skillBtn, 0, 32, 0, false);
+        //招聘按钮
+        Button zhaoPinBtn = btnNode.transform.Find("btn2").GetComponent<Button>();
+        GlobaleData.UpdateBtnState(zhaoPinBtn, 0, 32, 0, false);
         //裁人按钮
         Button fireBtn = btnNode.transform.Find("btn3").GetComponent<Button>();
         //查看

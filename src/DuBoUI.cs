@@ -193,8 +193,8 @@ public class DuBoUI : MonoBehaviour , IUIManager
                 return;
             }
             long value = GetInputMoney();
-            long isSelect = Game.GameDataManager.HotelMoney;
-            if (isSelect < value)
+            long hotelMoney = Game.GameDataManager.HotelMoney;
+            if (hotelMoney < value)
             {
                 Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
                 return;//金额不足 已经提示无须再提示

@@ -525,11 +525,6 @@ public static class LgManager
         return zhaoPingArr[(int)type];
     }
 
-    public static string GetZhaoPingType(ZhaoPingType type)
-    {
-        return GetZhaoPingStr(type);
-    }
-
     /// <summary>
     /// 酒店星级 1~10
     /// </summary>

@@ -300,9 +300,9 @@ public class RoomInfo : CellDataInfo
         float finalCostF = costByLvl * RoomCount * costFactor;
         cost = (int)Mathf.Ceil(finalCostF);
 
-        float minTimeFactor = 5.0f;
-        float timeFactor = GlobaleData.LinearFunc(1, 100, 1.0f, minTimeFactor, RoomCount);
-        timeFactor = Mathf.Min(minTimeFactor, timeFactor);
+        float maxTimeFactor = 5.0f;
+        float timeFactor = GlobaleData.LinearFunc(1, 100, 1.0f, maxTimeFactor, RoomCount);
+        timeFactor = Mathf.Min(maxTimeFactor, timeFactor);
         float timeByLvl = GetUpgradeTimeByLvl(Level);
         float time0 = timeByLvl * timeFactor;
         time = (int)Mathf.Ceil(time0);
@@ -328,9 +328,9 @@ public class RoomInfo : CellDataInfo
         float cost0 = initCost * expandRoom + sumLvlCost * costLvlFactor * expandRoom * costFactor;
         cost = (int)Mathf.Ceil(cost0);
       
-        float minTimeFactor = 4.5f;
-        float timeFactor = GlobaleData.LinearFunc(1, 199, 1.0f, minTimeFactor, expandRoom);
-        timeFactor = Mathf.Min(minTimeFactor, timeFactor);
+        float maxTimeFactor = 4.5f;
+        float timeFactor = GlobaleData.LinearFunc(1, 199, 1.0f, maxTimeFactor, expandRoom);
+        timeFactor = Mathf.Min(maxTimeFactor, timeFactor);
         float timeLvlSum = 0.0f;
         for (int i = 1; i <= Level; ++i)
         {
@@ -613,9 +613,9 @@ public class RoomInfo : CellDataInfo
             maxValue = 9888;
         }
 
-        int index = (int)GlobaleData.LinearFunc(1, 2, minValue, maxValue, lvl);
+        int price = (int)GlobaleData.LinearFunc(1, 2, minValue, maxValue, lvl);
 
-        return index;
+        return price;
     }
 
     
@@ -638,8 +638,8 @@ public class RoomInfo : CellDataInfo
     /// </summary>
     public int GetUpgradeCostByLvl(int lvl)
     {
-        float perDayCost = (GetPriceByLvl(lvl) * 12 + GetPriceByLvl(lvl + 1) * 14);
-        return (int)perDayCost;
+        float upgradeCost = (GetPriceByLvl(lvl) * 12 + GetPriceByLvl(lvl + 1) * 14);
+        return (int)upgradeCost;
     }
 
     /// <summary>

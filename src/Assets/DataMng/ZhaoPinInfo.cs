@@ -96,7 +96,7 @@ public class ZhaoPinInfo
             //特殊指定
             if (Game.GameDataManager.HotelLvl == 8 && UnityEngine.Random.Range(0.0f, 1.0f) < 0.3f && UnityEngine.Random.Range(0.0f,1.0f) < baseRate && peopleList.Count < maxPeopleCount)
             {
-                PeopleInfo p0 = GeneralPeople_0();
+                PeopleInfo p0 = GeneratePeople();
                 if (p0 != null)
                 {
                     peopleList.Add(p0);
@@ -106,7 +106,7 @@ public class ZhaoPinInfo
           
             if (Game.GameDataManager.HotelLvl == 10 && UnityEngine.Random.Range(0.0f, 1.0f) < 0.8f && UnityEngine.Random.Range(0.0f, 1.0f) < baseRate && peopleList.Count < maxPeopleCount)
             {
-                PeopleInfo p0 = GeneralPeople_0();
+                PeopleInfo p0 = GeneratePeople();
                 if (p0 != null)
                 {
                     peopleList.Add(p0);
@@ -115,7 +115,7 @@ public class ZhaoPinInfo
             
             if (UnityEngine.Random.Range(0.0f, 1.0f) < baseRate && peopleList.Count < maxPeopleCount)
             {
-                PeopleInfo p0 = GeneralPeople_0();
+                PeopleInfo p0 = GeneratePeople();
                 if (p0 != null)
                 {
                     peopleList.Add(p0);
@@ -150,7 +150,7 @@ public class ZhaoPinInfo
     
 
 
-    private PeopleInfo GeneralPeople_0()
+    private PeopleInfo GeneratePeople()
     {
         PeopleInfo p = new PeopleInfo();
 
@@ -194,18 +194,18 @@ public class ZhaoPinInfo
 
         string str0 = string.Format("\n<peoplelist>");
 
-        string strCount = string.Empty;
+        string peopleListStr = string.Empty;
         foreach (var item in peopleList)
         {
             string peopleStr = item.Save();
-            strCount = string.Format("{0}\n    {1}", strCount, peopleStr);
+            peopleListStr = string.Format("{0}\n    {1}", peopleListStr, peopleStr);
         }
 
         string str1 = string.Format("</peoplelist>");
 
 
         
-        string totalZhaoPinStr = string.Format("{0}\n{1}\n{2}", str0, strCount, str1);
+        string totalZhaoPinStr = string.Format("{0}\n{1}\n{2}", str0, peopleListStr, str1);
         string str = string.Format("<zhapin type=\"{0}\" time=\"{1}\">{2}\n</zhapin>", (int)ZhaoPinType,
            this.Time, totalZhaoPinStr);
 

@@ -188,9 +188,9 @@ public class PayoffEvent : GameEvent
 			Game.Instance.PopBox.Hide();
 			Game.Instance.InputUI.Hide();
 			Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
-			string zhuotan = string.Format(LgManager.GetLgById(213), LgManager.GetMoneyStr(fanMoney), fanSWVal);
-			Game.GameDataManager.AddReport(zhuotan);
-			Game.Instance.LogTextUI.Show(zhuotan, LogType.LogType_good);
+			string logStr = string.Format(LgManager.GetLgById(213), LgManager.GetMoneyStr(fanMoney), fanSWVal);
+			Game.GameDataManager.AddReport(logStr);
+			Game.Instance.LogTextUI.Show(logStr, LogType.LogType_good);
 			Game.Instance.PayOffbox.SetIsZhaZu(false);
 			Game.Instance.UpdateHotleShowInfo();
 			Game.Instance.PayOffbox.UpdateMoney();

@@ -104,7 +104,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 			return ;
 		}
 		
-		float titleSpead = 0.01f;
+		float progressSpeed = 0.01f;
 		
 		bool bAllFinish = true;
 		for(int i=0;i<depToggle.Length;i++){
@@ -116,7 +116,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 			Image img = depToggle[i].transform.Find("ing").GetComponent<Image>();
 			if(isSet){
 				float progress = img.fillAmount;
-				progress+=titleSpead;
+				progress+=progressSpeed;
 				if (progress > 1f)
                 {
                     progress = 0f;
@@ -131,7 +131,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 		Image allImg = allToggle.transform.Find("ing").GetComponent<Image>();
 		if(bAllFinish){
 			float progress = allImg.fillAmount;
-			progress+=titleSpead;
+			progress+=progressSpeed;
 			if (progress > 1f)
             {
                 progress = 0f;
@@ -421,7 +421,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 	{
 		var info = dataInfo as PeopleInfo;
 		
-		Text randName = cell.transform.Find("name").GetComponent<Text>();
+		Text nameText = cell.transform.Find("name").GetComponent<Text>();
 		Text bumenText = cell.transform.Find("bumen").GetComponent<Text>();
 		Text xuelilText = cell.transform.Find("xueli").GetComponent<Text>();
 		Text ageText = cell.transform.Find("age").GetComponent<Text>();
@@ -431,14 +431,14 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 		Text laiyuanText = cell.transform.Find("laiyuan").GetComponent<Text>();
 		Text timeText = cell.transform.Find("time").GetComponent<Text>();
 		
-		randName.text = info.GetName();
+		nameText.text = info.GetName();
 		bumenText.text = LgManager.GetDepartmentName(info.DepType);
 		xuelilText.text = LgManager.GetXueLitName(info.XueLi);
 		ageText.text = string.Format("{0}", info.Age);
 		sexText.text = LgManager.GetSex(info.Sex);
 		wagesText.text = LgManager.GetMoneyStr(info.BaseWages);
 		nengliText.text = string.Format("{0}", Mathf.Round(info.Ability));
-		laiyuanText.text = LgManager.GetZhaoPingType(info.ZhaoPinType);
+		laiyuanText.text = LgManager.GetZhaoPingStr(info.ZhaoPinType);
 		timeText.text = string.Format(LgManager.GetLgById(66), info.GetJianLiHaveTime());
 		
 	}
@@ -564,7 +564,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 	public void HelpClick()
 	{
 		string tiele = string.Empty;
-		string context = string.Format(LgManager.GetLgById(65), ZhaoPinInfo.GetZhaopinSaveCount(),LgManager.GetZhaoPingType(ZhaoPingType.ZhaoPingType_shehui));
+		string context = string.Format(LgManager.GetLgById(65), ZhaoPinInfo.GetZhaopinSaveCount(),LgManager.GetZhaoPingStr(ZhaoPingType.ZhaoPingType_shehui));
 		Game.Instance.TipsUI.Show(tiele, context);
 	}
 	

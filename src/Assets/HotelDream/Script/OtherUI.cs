@@ -112,8 +112,8 @@ public class OtherUI : MonoBehaviour ,IUIManager
     void UpdateOtherGameUI()
     {
         Transform node = GetElmNode(1);
-        OtherGame onetest = node.Find("games").GetComponent<OtherGame>();
-        onetest.InitInfo();
+        OtherGame otherGame = node.Find("games").GetComponent<OtherGame>();
+        otherGame.InitInfo();
     }
     public void Show()
     {

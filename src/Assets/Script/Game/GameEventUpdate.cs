@@ -29,31 +29,31 @@ public class ZanZhuEvent : GameEvent
         base.Update(day);
 
         int lvl = Game.GameDataManager.HotelLvl;
-        long v0 = 50000;
-        long v1 = v0 * 2;
-        int r0 = 15;
-        int r1 = 10;
+        long moneyMin = 50000;
+        long moneyMax = moneyMin * 2;
+        int randMin = 15;
+        int randMax = 10;
 
         long money = Game.GameDataManager.HotelMoney;
-        float v200 = 1.0f / r0;
-        float v201 = 1.0f / r1;
-        long hv0 = (long)(((float)money) * v200);
-        long hv1 = (long)(((float)money) * v201);
-        hv0 = Math.Max(v0, hv0);
-        hv1 = Math.Max(v1, hv1);
-        if (hv1 < hv0)
+        float randMinF = 1.0f / randMin;
+        float randMaxF = 1.0f / randMax;
+        long fanMoneyMin = (long)(((float)money) * randMinF);
+        long fanMoneyMax = (long)(((float)money) * randMaxF);
+        fanMoneyMin = Math.Max(moneyMin, fanMoneyMin);
+        fanMoneyMax = Math.Max(moneyMax, fanMoneyMax);
+        if (fanMoneyMax < fanMoneyMin)
         {
-            long v = hv1;
-            hv1 = hv0;
-            hv0 = v;
+            long lastMax = fanMoneyMax;
+            fanMoneyMax = fanMoneyMin;
+            fanMoneyMin = lastMax;
         }
-        tempMoney = (long)(UnityEngine.Random.Range(hv0, hv1));
+        tempMoney = (long)(UnityEngine.Random.Range(fanMoneyMin, fanMoneyMax));
 
-        int lowSW = 40;
-        int highSW = GetZhanZhuSW();
+        int swRate = 40;
+        int swVal = GetZhanZhuSW();
         PopBoxInfo info = new PopBoxInfo(string.Empty);
         info.title = LgManager.GetLgById(212);
-        info.des = string.Format(LgManager.GetLgById(211), LgManager.GetMoneyStr(hv0), LgManager.GetMoneyStr(hv1), lowSW, highSW);
+        info.des = string.Format(LgManager.GetLgById(211), LgManager.GetMoneyStr(fanMoneyMin), LgManager.GetMoneyStr(fanMoneyMax), swRate, swVal);
         info.btnTitle[0] = LgManager.GetLgById(34);
         info.isShowMoney = true;
         info.isShowClose = true;
@@ -405,7 +405,7 @@ public class XingZhengBuEvent : GameEvent
         int toDay = GetWhatDay(day);
 
         DepInfo info = Game.GameDataManager.GetDepartInfo(DepType.DepType_xingzheng);
-        float v200 = info.GetTired();
+        float tired = info.GetTired();
         int pepleNum = info.PeopleCount();
         bool isCanCheck = Game.GameDataManager.GetIsCanCheckIn();
 
@@ -426,25 +426,25 @@ public class XingZhengBuEvent : GameEvent
         int day0 = 5;
         float r0 = 0;
         int rlvl = curTridLvl;
-        if (2.5f < v200)
+        if (2.5f < tired)
         {
             day0 = 12;
             r0 = 0.5f;
             curTridLvl = 4;
         }
-        else if (1.9f < v200)
+        else if (1.9f < tired)
         {
             day0 = 20;
             r0 = 0.5f;
             curTridLvl = 3;
         }
-        else if (1.3f < v200)
+        else if (1.3f < tired)
         {
             day0 = 30;
             r0 = 0.2f;
             curTridLvl = 2;
         }
-        else if (1f < v200)
+        else if (1f < tired)
         {
             day0 = 35;
             r0 = 0.1f;
@@ -609,7 +609,7 @@ public class CaiWuBuEvent : GameEvent
         int dur = GetDuration();
         int toDay = GetWhatDay(day);
         DepInfo info = Game.GameDataManager.GetDepartInfo(DepType.DepType_caiwu);
-        float v200 = info.GetTired();
+        float tired = info.GetTired();
         int pepleNum = info.PeopleCount();
         if (pepleNum == 0)
         {
@@ -619,25 +619,25 @@ public class CaiWuBuEvent : GameEvent
         int day0 = 5;
         float r0 = 0;
         int rlvl = 0;
-        if (4 < v200)
+        if (4 < tired)
         {
             day0 = 55;
             r0 = 0.6f;
             rlvl = 4;
         }
-        else if (3 < v200)
+        else if (3 < tired)
         {
             day0 = 20;
             r0 = 0.5f;
             rlvl = 3;
         }
-        else if (2 < v200)
+        else if (2 < tired)
         {
             day0 = 20;
             r0 = 0.2f;
             rlvl = 2;
         }
-        else if (1 < v200)
+        else if (1 < tired)
         {
             day0 = 20;
             r0 = 0.1f;
@@ -722,7 +722,7 @@ public class GongChengBuEvent : GameEvent
         int dur = GetDuration();
         int toDay = GetWhatDay(day);
         DepInfo info = Game.GameDataManager.GetDepartInfo(DepType.DepType_gongcheng);
-        float v200 = info.GetTired();
+        float tired = info.GetTired();
         int pepleNum = info.PeopleCount();
 
         bool isCanCheck = Game.GameDataManager.GetIsCanCheckIn();
@@ -739,31 +739,31 @@ public class GongChengBuEvent : GameEvent
         int day0 = 5;
         float r0 = 0;
         int rlvl = 0;
-        if (3 < v200)
+        if (3 < tired)
         {
             day0 = 23;
             r0 = 0.55f;
             rlvl = 2;
         }
-        else if (2.5f < v200)
+        else if (2.5f < tired)
         {
             day0 = 23;
             r0 = 0.3f;
             rlvl = 2;
         }
-        else if (1.5f < v200)
+        else if (1.5f < tired)
         {
             day0 = 23;
             r0 = 0.2f;
             rlvl = 1;
         }
-        else if (1.1f < v200)
+        else if (1.1f < tired)
         {
             day0 = 23;
             r0 = 0.1f;
             rlvl = 1;
         }
-        else if (1f < v200)
+        else if (1f < tired)
         {
             day0 = 23;
             r0 = 0.02f;
@@ -843,7 +843,7 @@ public class KeFangBuEvent : GameEvent
         int dur = GetDuration();
         int toDay = GetWhatDay(day);
         DepInfo info = Game.GameDataManager.GetDepartInfo(DepType.DepType_kefang);
-        float v200 = info.GetTired();
+        float tired = info.GetTired();
         int pepleNum = info.PeopleCount();
 
         bool isCanCheck = Game.GameDataManager.GetIsCanCheckIn();
@@ -860,31 +860,31 @@ public class KeFangBuEvent : GameEvent
         int day0 = 5;
         float r0 = 0;
         int rlvl = 0;
-        if (3 < v200)
+        if (3 < tired)
         {
             day0 = 30;
             r0 = 0.55f;
             rlvl = 2;
         }
-        else if (2.5f < v200)
+        else if (2.5f < tired)
         {
             day0 = 30;
             r0 = 0.3f;
             rlvl = 2;
         }
-        else if (1.5f < v200)
+        else if (1.5f < tired)
         {
             day0 = 30;
             r0 = 0.2f;
             rlvl = 1;
         }
-        else if (1.1f < v200)
+        else if (1.1f < tired)
         {
             day0 = 30;
             r0 = 0.1f;
             rlvl = 1;
         }
-        else if (1f < v200)
+        else if (1f < tired)
         {
             day0 = 30;
             r0 = 0.02f;

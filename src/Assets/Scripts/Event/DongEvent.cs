@@ -44,10 +44,10 @@ public class DongEvent : GameEvent {
 			tempInfo.btnTitle[0] = LgManager.GetLgById(133);
 			tempInfo.isShowMoney = true;
 			tempInfo.onClickEvent = BoxClick2;
-			string canshu = string.Format(LgManager.GetLgById(125), LgManager.GetMoneyStr(tempMoney));
+			string desStr = string.Format(LgManager.GetLgById(125), LgManager.GetMoneyStr(tempMoney));
 			Game.GameDataManager.AddMoney(tempMoney);
 			Game.Instance.PopBox.Show(tempInfo);
-			Game.Instance.LogTextUI.Show(canshu, LogType.LogType_good);
+			Game.Instance.LogTextUI.Show(desStr, LogType.LogType_good);
 		}
 		else {
 			//人员提用

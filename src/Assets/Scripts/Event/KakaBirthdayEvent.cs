@@ -44,17 +44,17 @@ public class KakaBirthdayEvent : GameEvent {
 	}
 
 	private void ResultEvent() {
-		long animeMoney = money;
+		long addMoney = money;
 		long mol = 1;
 		if (Random.Range(0, 100) < 70) {
 			mol = 2;
-			animeMoney = animeMoney * mol;
+			addMoney = addMoney * mol;
 		}
         Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
 		string rmbStr = LgManager.GetMoneyStr(money, (int)mol);
 		string str = string.Format(LgManager.GetLgById(189), rmbStr);
 		Game.Instance.LogTextUI.Show(str, LogType.LogType_good);
-		Game.GameDataManager.AddMoney(animeMoney);
+		Game.GameDataManager.AddMoney(addMoney);
 		Game.Instance.PopBox.Hide();
 		Game.GameDataManager.AddReport(str);
 		IsDone = true;

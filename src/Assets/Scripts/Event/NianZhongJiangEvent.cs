@@ -75,8 +75,8 @@ public class NianZhongJiangEvent : GameEvent {
             info1.des = LgManager.GetLgById(197);
             NianZhongJiangResult(3);
             int hotelLvl = Game.GameDataManager.HotelLvl;
-            int durc = Random.Range(hotelLvl, hotelLvl * 2 + 1);
-            Game.GameDataManager.SWJiangChange(-durc);
+            int lostSW = Random.Range(hotelLvl, hotelLvl * 2 + 1);
+            Game.GameDataManager.SWJiangChange(-lostSW);
         }
         info1.btnTitle[0] = LgManager.GetLgById(34);
         info1.isShowMoney = true;

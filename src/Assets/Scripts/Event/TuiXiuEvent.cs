@@ -65,8 +65,8 @@ public class TuiXiuEvent : GameEvent {
             return 1;
         } else if (type == 2) {
             Game.GameDataManager.AddReport(GetTuiXiuDes(tempYear));
-            int ski = tuixiuList.Count;
-            int shengwang = Random.Range(ski, ski * 2);
+            int num = tuixiuList.Count;
+            int shengwang = Random.Range(num, num * 2);
             shengwang = Mathf.Max(1, shengwang);
             PopBoxInfo info1 = new PopBoxInfo(string.Empty);
             info1.title = LgManager.GetLgById(229);
@@ -81,9 +81,9 @@ public class TuiXiuEvent : GameEvent {
         long totalMoney = tempMoney * tempYear;
         if (Game.GameDataManager.DeductMoney(totalMoney)) {
             Game.GameDataManager.AddReport(GetTuiXiuDes(tempYear));
-            float month = GlobaleData.LinearFunc(1f, 3f, 1f, 2f, tempYear);
+            float yearFactor = GlobaleData.LinearFunc(1f, 3f, 1f, 2f, tempYear);
             int num = tuixiuList.Count;
-            int shengwang = (int)(num / 10f * month);
+            int shengwang = (int)(num / 10f * yearFactor);
             shengwang = Mathf.Max(1, shengwang);
             shengwang = Mathf.Min(shengwang, 10);
             if (50 <= num && tempYear == 99) {

@@ -19,28 +19,28 @@ public class UpdateStarEvent : GameEvent {
 		long ownMoney = gameData.HotelMoney;
 		bool isCanUpdata = false;
 		bool isMakeCond = true;
-		int needRoleNum = 0;
+		int needRoomNum = 0;
 		long needMoney = 0;
 
 		if (lvl == 1) {
-			needRoleNum = 50;
+			needRoomNum = 50;
 			needMoney = 2000000;
 		}else if (lvl == 2) {
-			needRoleNum = 100;
+			needRoomNum = 100;
 			needMoney = 15000000;
 			DepInfo baoan = gameData.GetDepartInfo(DepType.DepType_baoan);
 			if (!baoan.IsOpen) {
 				isMakeCond = false;
 			}
 		}else if (lvl == 3) {
-			needRoleNum = 200;
+			needRoomNum = 200;
 			needMoney = 100000000;
 			DepInfo canyin = gameData.GetDepartInfo(DepType.DepType_canyin);
 			if (!canyin.IsOpen) {
 				isMakeCond = false;
 			}
 		}else if (lvl == 4) {
-			needRoleNum = 500;
+			needRoomNum = 500;
 			needMoney = 300000000;
 			DepInfo kangle = gameData.GetDepartInfo(DepType.DepType_kangle);
 			if (!kangle.IsOpen) {
@@ -53,11 +53,11 @@ public class UpdateStarEvent : GameEvent {
 				isMakeCond = false;
 			}
 		}else if (lvl == 5) {
-			needRoleNum = 3000;
+			needRoomNum = 3000;
 			needMoney = 1000000000;
 			RoomInfo zt = gameData.GetRoomInfo(RoomType.RoomType_zongtongfang);
-			int totlc = gameData.GetTotalPeoPleCount();
-			if (zt.IsOpen && 50 <= zt.RoomCount && 2 * curRoomNum <= totlc) {
+			int peopleCount = gameData.GetTotalPeoPleCount();
+			if (zt.IsOpen && 50 <= zt.RoomCount && 2 * curRoomNum <= peopleCount) {
 				List<CellDataInfo> roomList;
 				gameData.GetRoomList(out roomList);
 				foreach (CellDataInfo item in roomList)
@@ -107,7 +107,7 @@ public class UpdateStarEvent : GameEvent {
 			return false;
 		}
 
-		if (isMakeCond && needRoleNum <= curRoomNum && needMoney <= ownMoney) {
+		if (isMakeCond && needRoomNum <= curRoomNum && needMoney <= ownMoney) {
 			isCanUpdata = true;
 		}
 

@@ -39,17 +39,17 @@ public class YuYueEvent : GameEvent {
 	}
 
 	private void ResultEvent() {
-		int anime_tempmoeny = tempmoeny;
+		int addMoney = tempmoeny;
 		int mol = 1;
 		if (Random.Range(0, 100) < 30) {
 			mol = 2;
-			anime_tempmoeny = anime_tempmoeny * mol;
+			addMoney = addMoney * mol;
 		}
 
 		string rmbStr = LgManager.GetMoneyStr(tempmoeny, mol);
 		string str = string.Format(LgManager.GetLgById(208), rmbStr);
 		Game.Instance.LogTextUI.Show(str, LogType.LogType_good);
-		Game.GameDataManager.AddMoney(anime_tempmoeny);
+		Game.GameDataManager.AddMoney(addMoney);
 		Game.Instance.PopBox.Hide();
 		
 		Game.GameDataManager.AddReport(str);

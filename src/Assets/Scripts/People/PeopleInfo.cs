@@ -140,18 +140,18 @@ public class PeopleInfo : CellDataInfo
 
 
         //1到92  100%到 2%
-        float fireFactor1 = GlobaleData.LinearFunc(1, mid, 1f, loyalMinRate, Loyal) * rate;
+        float leaveFactor = GlobaleData.LinearFunc(1, mid, 1f, loyalMinRate, Loyal) * rate;
         if (mid < Loyal)
         {
             //92到100 
-            fireFactor1 = GlobaleData.LinearFunc(mid, 100, loyalMinRate, loyalMaxRate, Loyal) * rate;
+            leaveFactor = GlobaleData.LinearFunc(mid, 100, loyalMinRate, loyalMaxRate, Loyal) * rate;
         }
 
-        fireFactor1 *= yearFactor;
+        leaveFactor *= yearFactor;
 
 
 
-        return UnityEngine.Random.Range(0f, 2f) < fireFactor1;
+        return UnityEngine.Random.Range(0f, 2f) < leaveFactor;
     }
 
     //工号 代码排序工作
@@ -230,9 +230,9 @@ public class PeopleInfo : CellDataInfo
         //等级1，提升快，后期慢甚至不涨，让位与更高资质的员工
         //等级2，提升慢，后期也慢
         int lvl = info.Level;
-        float maxFactor = 0.1f;
+        float minFactor = 0.1f;
         float factor2 = GlobaleData.LinearFunc(1, 2, 20, 18, lvl);
-        factor2 = Mathf.Max(factor2, maxFactor);
+        factor2 = Mathf.Max(factor2, minFactor);
         factor2 = growthFactor * factor2;
 
         factor2 = GlobaleData.NormalRand(factor2, 1.5f);
@@ -353,13 +353,13 @@ public class PeopleInfo : CellDataInfo
 
         int wages2 = depInfo.GetUpgradeWages();
 
-        float maxFactor = 0.1f;
+        float minFactor = 0.1f;
 
         for (int i = 2; i <= level; i++)
         {
 
             float factor2 = GlobaleData.LinearFunc(1, 2, 20, 18, i);
-            factor2 = Mathf.Max(factor2, maxFactor);
+            factor2 = Mathf.Max(factor2, minFactor);
             factor2 = growthFactor * factor2;
 
 
@@ -375,16 +375,16 @@ public class PeopleInfo : CellDataInfo
     void InitGetXueLiFactor(ZhaoPingType type, DepInfo depInfo)
     {
         float addFactor = 4.0f;
-        float maxF = 0.05f;
+        float addGrowth = 0.05f;
         if (type == ZhaoPingType.ZhaoPingType_shijie)
         {
             addFactor = 2.0f;
-            maxF = 0.02f;
+            addGrowth = 0.02f;
         }
         else if (type == ZhaoPingType.ZhaoPingType_xuexiao)
         {
             addFactor = 0.0f;
-            maxF = 0.01f;
+            addGrowth = 0.01f;
         }
 
         switch (XueLi)
@@ -416,7 +416,7 @@ public class PeopleInfo : CellDataInfo
                 break;
         }
 
-        growthFactor = Mathf.Max(0.1f, growthFactor) + maxF;
+        growthFactor = Mathf.Max(0.1f, growthFactor) + addGrowth;
 
         int baseDep = depInfo.BaseWages();
         float data = ((int)XueLi) * 0.5f;

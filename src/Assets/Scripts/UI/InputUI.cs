@@ -24,11 +24,11 @@ public class InputUI : MonoBehaviour, IUIManager
         inputfield = inputNode.Find("InputField").GetComponent<InputField>();
 
         var btnlist = plane.Find("btnlist").transform;
-        Text cancelTitle = btnlist.Find("0").Find("Text").GetComponent<Text>();
-        cancelTitle.text = LgManager.GetLgById(34);
+        Text yesTitle = btnlist.Find("0").Find("Text").GetComponent<Text>();
+        yesTitle.text = LgManager.GetLgById(34);
 
-        Text yesTitle = btnlist.Find("1").Find("Text").GetComponent<Text>();
-        yesTitle.text = LgManager.GetLgById(35);
+        Text cancelTitle = btnlist.Find("1").Find("Text").GetComponent<Text>();
+        cancelTitle.text = LgManager.GetLgById(35);
         Hide();
     }
 

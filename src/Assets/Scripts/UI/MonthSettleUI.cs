@@ -127,13 +127,13 @@ public class MonthSettleUI : MonoBehaviour, IUIManager
             string pay = string.Format(defaultStr, LgManager.GetLgById(94), LgManager.GetMoneyStr(monthPay));
             string income = string.Format(defaultStr, LgManager.GetLgById(95), LgManager.GetMoneyStr(monthIncome));
 
-            string total = string.Format(defaultStr, LgManager.GetLgById(1), info.RoomCount);
-            string count = string.Format(defaultStr, LgManager.GetLgById(2), LgManager.GetMoneyStr(info.Price));
+            string roomCount = string.Format(defaultStr, LgManager.GetLgById(1), info.RoomCount);
+            string price = string.Format(defaultStr, LgManager.GetLgById(2), LgManager.GetMoneyStr(info.Price));
 
             StringInfo strInfo = new StringInfo();
             strInfo.str1 = string.Format("{0}\n{1}", title1, lvl);
             strInfo.str2 = string.Format("{0}\n{1}", pay, income);
-            strInfo.str3 = string.Format("{0}\n{1}", count, total);
+            strInfo.str3 = string.Format("{0}\n{1}", price, roomCount);
             list.Add(strInfo);
         }
 

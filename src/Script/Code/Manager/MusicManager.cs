@@ -5,7 +5,7 @@ public class MusicManager : MonoBehaviour {
 
     AudioSource cellSource;
     AudioSource btnSource;
-    AudioSource bgmSourcel;
+    AudioSource bgmSource;
 
     private bool isPlaySound = true;
     public bool IsPlaySound
@@ -22,7 +22,7 @@ public class MusicManager : MonoBehaviour {
             {
                 cellSource.Stop();
                 btnSource.Stop();
-                bgmSourcel.Stop();
+                bgmSource.Stop();
             }
             else
             {
@@ -36,8 +36,8 @@ public class MusicManager : MonoBehaviour {
         Instance = this;
         cellSource = gameObject.AddComponent<AudioSource>();
         btnSource = gameObject.AddComponent<AudioSource>();
-        bgmSourcel = gameObject.AddComponent<AudioSource>();
-        bgmSourcel.loop = true;
+        bgmSource = gameObject.AddComponent<AudioSource>();
+        bgmSource.loop = true;
     }
     public void PlayMusic(SoundType type)
     {
@@ -57,11 +57,11 @@ public class MusicManager : MonoBehaviour {
                 break;
 
             case SoundType.SoundType_bgm:
-                if(!bgmSourcel.isPlaying)
+                if(!bgmSource.isPlaying)
                 {
                     AudioClip bc = Resources.Load<AudioClip>("sound/bgm_1");
-                    bgmSourcel.clip = bc;
-                    bgmSourcel.Play();
+                    bgmSource.clip = bc;
+                    bgmSource.Play();
                 }
                 break;
         }

@@ -109,7 +109,7 @@ public class ZhaoPinManager : IGameManager
     public string GetZhaoPinInfoString()
     {
         int peocount = 0;
-        int warrnum = 0;
+        int maxCount = 0;
         bool isworking = false;
         foreach (ZhaoPinInfo info in zhaoPinList.Values)
         {
@@ -122,7 +122,7 @@ public class ZhaoPinManager : IGameManager
             peocount += count;
             if (0 < info.Time || 0<count)
             {
-                warrnum += ZhaoPinInfo.GetZhaopinSaveCount();
+                maxCount += ZhaoPinInfo.GetZhaopinSaveCount();
             }
         }
         //当没有工作时  返回空的
@@ -131,7 +131,7 @@ public class ZhaoPinManager : IGameManager
             return string.Empty;
         }
 
-        string res = string.Format(LgManager.GetLgById(216), peocount, warrnum);
+        string res = string.Format(LgManager.GetLgById(216), peocount, maxCount);
         return res;
     }
 

@@ -68,15 +68,15 @@ public class DepInfo : CellDataInfo
         }
 
         UpgradeTime = time;
-        string guestStr = string.Format(LgManager.GetLgById(179), GetName(), UpgradeTime);
-        Game.GameDataManager.AddReport(guestStr);
+        string logStr = string.Format(LgManager.GetLgById(179), GetName(), UpgradeTime);
+        Game.GameDataManager.AddReport(logStr);
     }
 
     void Upgrade()
     {
         Level++;
-        string guestStr = string.Format("{0}:升级完成", GetName());
-        Debug.Log(guestStr);
+        string logStr = string.Format("{0}:升级完成", GetName());
+        Debug.Log(logStr);
         foreach (var item in peopleList)
         {
             item.PeiXun(this);
@@ -273,10 +273,10 @@ public class DepInfo : CellDataInfo
                     {
                         int tu = roomInfo.GetTodayRoomUseNum(timeInfo.day);
                         todayTotal += tu;
-                        int discont = roomInfo.Price;
+                        int price = roomInfo.Price;
                         float u = GlobaleData.NormalRand(bilv, 0.1f);
                         u = Mathf.Max(u, 0);
-                        money += tu * discont * u;
+                        money += tu * price * u;
                     }
                 }
             }
@@ -388,23 +388,23 @@ public class DepInfo : CellDataInfo
         }
 
         //员工流动性有个饱和度啊
-        float timeTire = GetTired();
-        float timeTiredBili = GlobaleData.LinearFunc(0.5f, 1.0f, 0.5f, 0.9f, timeTire);
-        timeTiredBili = Mathf.Min(timeTiredBili, 1.4f);
-        timeTiredBili = Mathf.Max(0.1f, timeTiredBili);
+        float tired = GetTired();
+        float tiredBili = GlobaleData.LinearFunc(0.5f, 1.0f, 0.5f, 0.9f, tired);
+        tiredBili = Mathf.Min(tiredBili, 1.4f);
+        tiredBili = Mathf.Max(0.1f, tiredBili);
 
         int totalNo = 0;
         int randMax = 1 + (int)(peopleList.Count * 0.30f);
         for (int i = peopleList.Count - 1; i >= 0; i--)
         {
             PeopleInfo info = peopleList[i];
-            float sssBili = timeBili * timeTiredBili;
+            float leaveBili = timeBili * tiredBili;
             if (60 <= info.Age)
             {
-                sssBili = 0;
+                leaveBili = 0;
             }
 
-            bool r = info.LeaveJobEvent(sssBili);
+            bool r = info.LeaveJobEvent(leaveBili);
             if (r)
             {
                 leaveList.Add(info);
@@ -430,12 +430,12 @@ public class DepInfo : CellDataInfo
     public void BirthdaybEvent(List<PeopleInfo> birthdayList)
     {
         TimeInfo time = Game.GameDataManager.GetTimeInfo();
-        int nextMonth = time.month;
+        int curMonth = time.month;
         for (int i = peopleList.Count - 1; i >= 0; i--)
         {
             PeopleInfo peopleInfo = peopleList[i];
             int month = peopleInfo.BirthMonth();
-            if (month == nextMonth)
+            if (month == curMonth)
             {
                 birthdayList.Add(peopleInfo);
             }

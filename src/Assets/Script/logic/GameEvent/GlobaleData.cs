@@ -50,8 +50,8 @@ public static class GlobaleData
     {
         hotelLvl = Mathf.Max(1, hotelLvl);
         hotelLvl = Mathf.Min(hotelLvl, 8);
-        int[] transferInfo = new int[] {0,110,150,200,500,1000,2000,3000,4000,9999,9999,9999,9999,9999 };
-        return transferInfo[hotelLvl];
+        int[] swLimitArr = new int[] {0,110,150,200,500,1000,2000,3000,4000,9999,9999,9999,9999,9999 };
+        return swLimitArr[hotelLvl];
     }
 
     public static TimeInfo GetTimeInfo(int day)
@@ -84,7 +84,7 @@ public static class GlobaleData
 
     public static Color GetUIColor(UIColor type)
     {
-        Color[] transferInfo = new Color[]
+        Color[] colorArr = new Color[]
         {
             new Color(56,60,71,255),
             new Color(49,50,62,255),
@@ -96,7 +96,7 @@ public static class GlobaleData
             new Color(239,49,59,255),
             new Color(200,200,200,128) //灰色
         };
-        return transferInfo[(int)type] / 255f;
+        return colorArr[(int)type] / 255f;
     }
 
     public static void SetBtnTextState(UnityEngine.UI.Button btn, BtnState state)

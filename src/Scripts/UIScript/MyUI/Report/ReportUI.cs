@@ -76,7 +76,7 @@ public class ReportUI : MonoBehaviour,IUIManager
         //计算行高
         totalHeight = 0;
         int nNum = reportList.Count;
-        float x = 0f;
+        float posY = 0f;
         for (int i=0; i < nNum;++i)
         {
             celltextPrefab.text = reportList[i];
@@ -86,16 +86,16 @@ public class ReportUI : MonoBehaviour,IUIManager
             {
                 float y = -10;
                 posyList.Add(y);
-                x = y - cellY - spaceY;
+                posY = y - cellY - spaceY;
             }
             else
             {
-                posyList.Add(x);
-                x = x - cellY - spaceY;
+                posyList.Add(posY);
+                posY = posY - cellY - spaceY;
             }
         }
 
-        totalHeight = -x;
+        totalHeight = -posY;
         totalHeight = Mathf.Max(totalHeight, _scroviewRect.rect.height);
         _contentRect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, totalHeight);
         LayoutRebuilder.ForceRebuildLayoutImmediate(_contentRect);

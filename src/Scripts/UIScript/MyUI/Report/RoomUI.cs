@@ -113,27 +113,27 @@ public class RoomUI : MonoBehaviour,IUIManager
     private void ExpandEvent(bool isPlayAds)
     {
         RoomInfo selectRoom = curRoomInfo;
-        int count = 0;
         int cost = 0;
+        int time = 0;
         int num = Game.Instance.PopBox.GetCurNum();
-        selectRoom.GetExpandFinalCost(ref count, ref cost, num);
+        selectRoom.GetExpandFinalCost(ref cost, ref time, num);
         if (isPlayAds)//看广告减半
         {
-            cost = (int)(cost * 0.5f);
-            cost = Mathf.Max(1, cost);
+            time = (int)(time * 0.5f);
+            time = Mathf.Max(1, time);
         }
-        Game.GameDataManager.DeductMoney2(count);
+        Game.GameDataManager.DeductMoney2(cost);
         Game.Instance.LogTextUI.Show(LgManager.GetLgById(74), LogType.LogType_good);
-        selectRoom.BeginExpand(num, cost);
+        selectRoom.BeginExpand(num, time);
         UpdateList();
     }
     private void UpgradeEvent(bool isPlayAds)
     {
         RoomInfo selectRoom = curRoomInfo;
-        int count = 0;
         int cost = 0;
-        selectRoom.GetUpgradeFinalCost(ref count, ref cost);
-        Game.GameDataManager.DeductMoney2(count);
+        int time = 0;
+        selectRoom.GetUpgradeFinalCost(ref cost, ref time);
+        Game.GameDataManager.DeductMoney2(cost);
         Game.Instance.LogTextUI.Show(LgManager.GetLgById(73), LogType.LogType_good);
         selectRoom.BeginUpgrade(isPlayAds);
         UpdateList();
@@ -145,11 +145,11 @@ public class RoomUI : MonoBehaviour,IUIManager
         {
             if (nType == 0 || nType == 1)
             {
-                int count = 0;
                 int cost = 0;
-                selectRoom.GetUpgradeFinalCost(ref count, ref cost);
+                int time = 0;
+                selectRoom.GetUpgradeFinalCost(ref cost, ref time);
                 long dollor = Game.GameDataManager.HotelMoney;
-                if (dollor < count)
+                if (dollor < cost)
                 {
                     Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
                     return 1;
@@ -176,12 +176,12 @@ public class RoomUI : MonoBehaviour,IUIManager
         {
             if (nType == 0 || nType == 1)
             {
-                int count = 0;
                 int cost = 0;
+                int time = 0;
                 int num = Game.Instance.PopBox.GetCurNum();
-                selectRoom.GetExpandFinalCost(ref count, ref cost, num);
+                selectRoom.GetExpandFinalCost(ref cost, ref time, num);
                 long dollor = Game.GameDataManager.HotelMoney;
-                if (dollor < count)
+                if (dollor < cost)
                 {
                     Game.Instance.LogTextUI.Show(LgManager.GetLgById(69), LogType.LogType_error);
                     return 1;
@@ -218,11 +218,11 @@ public class RoomUI : MonoBehaviour,IUIManager
         PopBoxInfo info = new PopBoxInfo(string.Empty);
         if (curType == 0)
         {
-            int count = 0;
             int cost = 0;
-            selectRoom.GetUpgradeFinalCost(ref count, ref cost);
+            int time = 0;
+            selectRoom.GetUpgradeFinalCost(ref cost, ref time);
             info.title = LgManager.GetLgById(38);
-            info.des = string.Format(LgManager.GetLgById(43), selectRoom.GetName(), cost, LgManager.GetMoneyStr(count));
+            info.des = string.Format(LgManager.GetLgById(43), selectRoom.GetName(), time, LgManager.GetMoneyStr(cost));
             info.btnTitle[0] = LgManager.GetLgById(246);
             info.btnTitle[1] = LgManager.GetLgById(245);
             info.isShowMoney = true;
@@ -233,10 +233,10 @@ public class RoomUI : MonoBehaviour,IUIManager
         }
         else if (curType == 1)
         {
-            int count = 0;
             int cost = 0;
+            int time = 0;
             int num = 5;
-            selectRoom.GetExpandFinalCost(ref count, ref cost, num);
+            selectRoom.GetExpandFinalCost(ref cost, ref time, num);
             info.title = LgManager.GetLgById(40);
             info.des = GetExpendDes(num);
             info.btnTitle[0] = LgManager.GetLgById(248);
@@ -298,11 +298,10 @@ public class RoomUI : MonoBehaviour,IUIManager
     }
     string GetExpendDes(int num)
     {
-        int count = 0;
         int cost = 0;
-        int curnum = num;
-        curRoomInfo.GetExpandFinalCost(ref count, ref cost, curnum);
-        string msg = string.Format(LgManager.GetLgById(44), curnum, curRoomInfo.Level, curRoomInfo.GetName(), cost, LgManager.GetMoneyStr(count));
+        int time = 0;
+        curRoomInfo.GetExpandFinalCost(ref cost, ref time, num);
+        string msg = string.Format(LgManager.GetLgById(44), num, curRoomInfo.Level, curRoomInfo.GetName(), time, LgManager.GetMoneyStr(cost));
         return msg;
     }
 

@@ -35,7 +35,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
         Transform newT = cell.transform.Find("new");
         rTxt.text = string.Empty;
         timeTxt.text = string.Empty;
-        Button unlockBtn = cell.transform.Find("del").GetComponent<Button>();
+        Button delBtn = cell.transform.Find("del").GetComponent<Button>();
         if (!data.IsNull)
         {
             string cFormat = LgManager.GetLgById(46);
