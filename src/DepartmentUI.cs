@@ -475,11 +475,11 @@ public class DepartmentUI : MonoBehaviour , IUIManager
             bool isS = cp.Sex;
             if (isboy && isS == false)
             {
-                retList.Add(cp as CellDataInfo);
+                retList.Add(cp);
             }
             else if (isgirl && isS == true)
             {
-                retList.Add(cp as CellDataInfo);
+                retList.Add(cp);
             }
         }
 

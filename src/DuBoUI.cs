@@ -129,9 +129,7 @@ public class DuBoUI : MonoBehaviour , IUIManager
     {
         int setPoint = GetSetPoint();
         UnityEngine.Random.InitState((int)System.DateTime.Now.Ticks);
-        int random = UnityEngine.Random.Range(1, 7);
-
-        randomPoint = random;
+        randomPoint = UnityEngine.Random.Range(1, 7);
         randomSize = UnityEngine.Random.Range(40, 55);
         SetDuBoState(DuBoState.DuBoState_ing);
         Game.GameDataManager.ChengJiuM.AddShaiZiCount();

@@ -507,7 +507,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 				}
 				
 				if(isok){
-					cellDataList.Add(peopleInfo as CellDataInfo);
+					cellDataList.Add(peopleInfo);
 				}
 			}
 		}
@@ -586,7 +586,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 		//猎头为招聘
 		if(peopleInfo.ZhaoPinType == ZhaoPingType.ZhaoPingType_lietou){
 			ZhaoPinInfo info = GetZhaoPinInfo(peopleInfo.ZhaoPinType);
-			int price =(int)(peopleInfo.BaseWages * info.GetCost() /100);
+			int price =peopleInfo.BaseWages * info.GetCost() /100;
 			string priceStr = LgManager.GetMoneyStr(price);
 			box_info.isShowMoney = true;
 			box_info.des = string.Format(LgManager.GetLgById(70), peopleInfo.GetName(), LgManager.GetDepartmentName(peopleInfo.DepType), priceStr);

@@ -37,8 +37,8 @@ public class ZanZhuEvent : GameEvent
         long money = Game.GameDataManager.HotelMoney;
         float randMinF = 1.0f / randMin;
         float randMaxF = 1.0f / randMax;
-        long fanMoneyMin = (long)(((float)money) * randMinF);
-        long fanMoneyMax = (long)(((float)money) * randMaxF);
+        long fanMoneyMin = (long)(money * randMinF);
+        long fanMoneyMax = (long)(money * randMaxF);
         fanMoneyMin = Math.Max(moneyMin, fanMoneyMin);
         fanMoneyMax = Math.Max(moneyMax, fanMoneyMax);
         if (fanMoneyMax < fanMoneyMin)
@@ -83,7 +83,7 @@ public class ZanZhuEvent : GameEvent
         if (info.asdState == AdsState.AdsState_playOk)
         {
             int r = 0;
-            int randV = (int)UnityEngine.Random.Range(0, 100);
+            int randV = UnityEngine.Random.Range(0, 100);
             if (randV <= 38)
             {
                 r = GetZhanZhuSW();
@@ -513,8 +513,7 @@ public class XingZhengBuEvent : GameEvent
                 baseMoney = Mathf.Min(300000, baseMoney);
                 int dm0 = Game.GameDataManager.DeductMoney2(baseMoney);
                 Game.GameDataManager.AddShengWang(-10);
-                string des = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0));
-                talkStr = des;
+                talkStr = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0));
                 info2.isShowMoney = true;
                 isFirstJG = true;
             }
@@ -528,10 +527,9 @@ public class XingZhengBuEvent : GameEvent
                 int baseMoney = 20000 + 10000 * lvl * UnityEngine.Random.Range(1, 5) + (int)(money * 0.01f);
                 baseMoney = Mathf.Min(8888888, baseMoney);
                 int dm0 = Game.GameDataManager.DeductMoney2(baseMoney);
-                string des = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0));
+                talkStr = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0));
                 Game.GameDataManager.AddShengWang(-20);
                 info2.isShowMoney = true;
-                talkStr = des;
             }
             else  if (curTridLvl == 4 && !isFirstJG)
             {
@@ -544,17 +542,15 @@ public class XingZhengBuEvent : GameEvent
                 int dm0 = Game.GameDataManager.DeductMoney2(baseMoney);
                 Game.GameDataManager.AddShengWang(-30);
                 coolDay = 30;
-                string des = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0), coolDay);
+                talkStr = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0), coolDay);
                 info2.isShowMoney = true;
-                talkStr = des;
 
             }
             else if (5 <= curTridLvl)
             {
                 int[] lgIdArr = { 43 };
                 int r = UnityEngine.Random.Range(0, lgIdArr.Length);
-                string des = string.Format(LgManager.GetEventDes(lgIdArr[r]));
-                talkStr = des;
+                talkStr = string.Format(LgManager.GetEventDes(lgIdArr[r]));
 
             }
             info2.title = string.Empty;
@@ -795,8 +791,7 @@ public class GongChengBuEvent : GameEvent
                 baseMoney = Mathf.Min(2000000, baseMoney);
                 int dm0 = Game.GameDataManager.DeductMoney2(baseMoney);
                 Game.GameDataManager.AddShengWang(-30);
-                string talkStr0 = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0));
-                talkStr = talkStr0;
+                talkStr = string.Format(LgManager.GetEventDes(lgIdArr[r]), LgManager.GetMoneyStr(dm0));
                 info2.isShowMoney = true;
                 info2.btnTitle[0] = LgManager.GetLgById(137);
             }

@@ -21,7 +21,7 @@ public class PeiChangEvent : GameEvent {
 		info.title = string.Empty;
 		long ownMoney = Game.GameDataManager.HotelMoney;
 		int lvl = Game.GameDataManager.HotelLvl;
-		Money = lvl * 400 + Random.Range((int)(100 * lvl), 1000 * lvl);
+		Money = lvl * 400 + Random.Range(100 * lvl, 1000 * lvl);
 		Money = (Money / 100) * 100;
 		int[] desArray = new int[] { 37, 38, 39, 40 };
 		int index = Random.Range(0, desArray.Length);

@@ -69,7 +69,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
         GameObject ob = EventSystem.current.currentSelectedGameObject;
         ScroViewCell cell = ob.transform.parent.GetComponent<ScroViewCell>();
         FileInfo fileinfo = (FileInfo)cell.CellData;
-        curFileInfo = (FileInfo)fileinfo;
+        curFileInfo = fileinfo;
         if(curFileInfo.IsNull)
         {
             return;
@@ -218,8 +218,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
     /// </summary>
     public void SaveFetchBox(FileInfo data, int clicktype)
     {
-        FileInfo fInfo = (FileInfo)data;
-        curFileInfo = (FileInfo)data;
+        curFileInfo = data;
         if (clicktype == 2)
         {
             UnlockClick();
