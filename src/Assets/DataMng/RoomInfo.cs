@@ -6,7 +6,7 @@ using System.Xml;
 
 public class RoomInfo : CellDataInfo
 {
-    private float[] useRoomRate = new float[30];
+    private float[] useRoomRate = new float[GlobaleData.MonthNum];
 
     public RoomInfo(RoomType type, int count)
     {
@@ -72,7 +72,7 @@ public class RoomInfo : CellDataInfo
         MonthPay = 0;
         MonthIncome = 0;
 
-        for (int i = 0; i < 30; ++i)
+        for (int i = 0; i < GlobaleData.MonthNum; ++i)
         {
             useRoomRate[i] = 0;
         }

@@ -16,7 +16,7 @@ public class ZhaoPinInfo
     public int GetContinueTime()
     {
         //1个月时间
-        return 30;
+        return GlobaleData.MonthNum;
     }
 
     /// <summary>

@@ -775,7 +775,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 		GetZhaoPinCost(num, ref continueTime, ref cost);
 		
 		//学校
-		if(curZhaoPinType == ZhaoPingType.ZhaoPingType_xuexiao || curZhaoPinType == 0){
+		if(curZhaoPinType == ZhaoPingType.ZhaoPingType_xuexiao || curZhaoPinType == ZhaoPingType.ZhaoPingType_shehui){
 			str = string.Format(LgManager.GetLgById(56), info.GetName(),continueTime, LgManager.GetMoneyStr(cost));
 		}else{
 			str = string.Format(LgManager.GetLgById(57),new object[]{info.GetName(), continueTime, info.GetName(), LgManager.GetMoneyStr(cost)});

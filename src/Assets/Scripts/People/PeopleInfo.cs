@@ -48,7 +48,7 @@ public class PeopleInfo : CellDataInfo
         int NowDay = Game.GameDataManager.Day;
         int Day = NowDay - EntryTime + 1;
         int wages = GetWages();
-        if (Day / 30 != 0)
+        if (Day / GlobaleData.MonthNum != 0)
         {
             return wages;
         }
@@ -95,7 +95,7 @@ public class PeopleInfo : CellDataInfo
     {
         int nowDay = Game.GameDataManager.Day;
         int day = nowDay - EntryTime + 1;
-        int year = day / 360;
+        int year = day / GlobaleData.YearNum;
         return year;
     }
 
@@ -103,7 +103,7 @@ public class PeopleInfo : CellDataInfo
     {
         int nowDay = Game.GameDataManager.Day;
         int day = nowDay - EntryTime + 1;
-        int month = day / 30;
+        int month = day / GlobaleData.MonthNum;
         return month;
     }
 
@@ -173,7 +173,7 @@ public class PeopleInfo : CellDataInfo
 
     public int BirthMonth()
     {
-        int mouth = (BirthDay - 1) / 30 + 1;
+        int mouth = (BirthDay - 1) / GlobaleData.MonthNum + 1;
         return mouth;
     }
 
@@ -181,7 +181,7 @@ public class PeopleInfo : CellDataInfo
     {
 
         int mouth = BirthMonth();
-        int day = (BirthDay - 1) % 30 + 1;
+        int day = (BirthDay - 1) % GlobaleData.MonthNum + 1;
         string ret = string.Format(LgManager.GetLgById(191), mouth, day);
         return ret;
     }
@@ -347,7 +347,7 @@ public class PeopleInfo : CellDataInfo
 
         Loyal = (int)GlobaleData.NormalRand((99f), 2f);
         //随机生日
-        BirthDay = UnityEngine.Random.Range(1, 360);
+        BirthDay = UnityEngine.Random.Range(1, GlobaleData.YearNum);
         UpgradehWages = 0;
         //能力值
 
@@ -432,14 +432,14 @@ public class PeopleInfo : CellDataInfo
         int nowDay = Game.GameDataManager.Day;
 
         int day = nowDay - EntryTime + 1;
-        int year = day / 360;
-        if (day % 360 == 0)
+        int year = day / GlobaleData.YearNum;
+        if (day % GlobaleData.YearNum == 0)
         {
             //入职满一年
             EntryOneYearEvent();
         }
         //生日
-        if (BirthDay == (nowDay % 360))
+        if (BirthDay == (nowDay % GlobaleData.YearNum))
         {
             BirthDayEvent();
         }

@@ -12,7 +12,7 @@ public class ZhaoPinManager : IGameManager
     /// 每次添加  部门  字符串后 添加一个 部门
     /// </summary>
     public Dictionary<ZhaoPingType, ZhaoPinInfo> zhaoPinList = new Dictionary<ZhaoPingType, ZhaoPinInfo>();
-    public string zhaopinsetstr = "1111111111";
+    public string zhaopinsetstr = defaultstr;
     /// <summary>
     /// 是否设置此部门 招聘
     /// </summary>

@@ -131,7 +131,7 @@ public class SaveFileUI : MonoBehaviour,IUIManager
     {
         FileInfo newFile = null;
         int fileCount = Game.GameDataManager.GetFileCount();
-        int maxFile = 20;//直接写
+        int maxFile = GlobaleData.MaxFileCount;
         //添加自动存档点
         for (int i=0;i<fileCount;i++)
         {
