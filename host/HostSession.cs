@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public class HostSession
 {
-    // a frame is 0.02 s: at speed 1 a day takes 40 frames (TurnBased steps 0.01 a frame up to 0.4)
+    // a frame is 0.02 s: at speed 1 a day takes 20 frames (TurnBased steps Speed * 0.02 a frame up to 0.4)
     public const float FrameTime = 0.02f;
 
     readonly List<string> printed = new List<string>();

@@ -102,7 +102,7 @@ public class ZanZhuEvent : GameEvent
     }
 }
 
-//怀远公
+//坏员工
 public class HuaiYuanGongEvent : GameEvent
 {
     List<PeopleInfo> badlist = new List<PeopleInfo>();
@@ -236,7 +236,7 @@ public class HuaiYuanGongEvent : GameEvent
     }
 }
 
-//宴长会
+//演唱会
 public class YanChangHuiEvent : GameEvent
 {
     string mingxin;
